@@ -59,6 +59,7 @@ public class game_menu_touch : MonoBehaviour
 		magSlideX = -200;
 		if (!PlayerPrefs.HasKey("camPosId"))
 			PlayerPrefs.SetInt("camPosId",0);
+		trgCamPosInt = PlayerPrefs.GetInt("camPosId");
 		// After the first second of play, reopening the menu returns the camera to the last
 		// selected point instead of the start trigger.
 		if (Time.time > 1)
