@@ -154,7 +154,8 @@ namespace UnityEngine
 			var abs = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
 			if (clip.HasValue) abs = Intersect(abs, clip.Value);
 			if (abs.width <= 0 || abs.height <= 0) return null;
-			var screen = new Rect(sx * abs.x + tx, sy * abs.y + ty, sx * abs.width, sy * abs.height);
+			var screen = Intersect(new Rect(sx * abs.x + tx, sy * abs.y + ty, sx * abs.width, sy * abs.height), new Rect(0, 0, Screen.width, Screen.height));
+			if (screen.width <= 0 || screen.height <= 0) return null;
 			string img = content.image ? content.image.name
 				: style != null && style.normal.background ? style.normal.background.name : null;
 			var rec = new GUIRecord { Kind = kind, Rect = screen, Text = content.text ?? "", Image = img, Tooltip = content.tooltip ?? "" };

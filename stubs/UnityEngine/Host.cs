@@ -203,7 +203,7 @@ namespace UnityEngine
 			if (o is Behaviour b && b.awoken && b.enabled && b.go.active) Send(b, "OnDisable");
 			if (o is Behaviour b2 && b2.awoken) Send(b2, "OnDestroy");
 			o.destroyed = true;
-			if (o is Component comp && !(o is Transform) && !comp.go.destroyed) comp.go.components.Remove(comp);
+			if (o is Component comp && !(o is Transform) && !comp.go.destroyed) comp.go.components.RemoveAll(x => ReferenceEquals(x, comp));   // by reference: destroyed objects compare equal
 		}
 
 		internal static void RequestLevel(int index) { pendingLevel = index; }
@@ -323,7 +323,7 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier = Environment.MachineName.GetHashCode().ToString("x8");
+		public static string deviceUniqueIdentifier = Environment.MachineName.Aggregate(2166136261u, (h, c) => (h ^ c) * 16777619u).ToString("x8");
 	}
 
 	public static class Debug
