@@ -59,6 +59,9 @@ public static class MenuScene
 		Mesh("Box001wall", Front(0, 0, 0, Depth + 1)).renderer.sharedMaterial.mainTexture = B.Tex("menu/mesh/stoune_texture");
 		Mesh("blik_play", Front(0, 0.6f, 0.4f, Depth - 0.4f)).AddComponent<game_menu_spark_blik>();
 
+		// The gem check comes before the bonus buttons: its Start sets the episode flags that their Start reads.
+		B.Obj("almazeBase", Vector3.zero).AddComponent<game_menu_almaseBase>();
+
 		// Level buttons; 10 and 20 are the episodes' bonus levels, opened by the gems and the reward wheels.
 		for (int n = 1; n <= 20; n++)
 		{
@@ -82,7 +85,6 @@ public static class MenuScene
 		}
 
 		// Gems found, a row above each bonus button: red, green, blue 1-6 (episode 1) and 11-16 (episode 2).
-		B.Obj("almazeBase", Vector3.zero).AddComponent<game_menu_almaseBase>();
 		string[] colours = { "red", "green", "blue" };
 		for (int ep = 1; ep <= 2; ep++)
 			for (int slot = 0; slot < 18; slot++)
@@ -178,7 +180,10 @@ public static class MenuScene
 		w.wheel1 = Mesh("wheel1", Front(k, -0.8f, -1.1f), sys.transform);
 		w.wheel2 = Mesh("wheel2", Front(k, 0, -1.1f), sys.transform);
 		w.wheel3 = Mesh("wheel3", Front(k, 0.8f, -1.1f), sys.transform);
-		w.w2rX = 60;   // the second wheel turns down to 30
+		// The second wheel turns down to 30. A wheel counts as done only once past 30, and the host's fixed
+		// step turns it exactly 1 degree a frame, so the wheels start half a degree off whole numbers.
+		w.w1rX = w.w3rX = 0.5f;
+		w.w2rX = 60.5f;
 		w.centrIcon = Mesh("centrIcon", Front(k, 0, -1.1f, Depth - 0.3f), sys.transform);
 		B.Audio(w.centrIcon);
 		var icon = w.centrIcon.AddComponent<game_menu_centerBonus>();

@@ -237,7 +237,7 @@ public class game_gui_pauseMenu : MonoBehaviour
             GUI.BeginGroup(new Rect(gMenuPossX,gMenuPossY,800,560));
                 // The pad is drawn 76 px above the group's top, so its upper part is cut off by
                 // the group and only the lower area shows.
-                GUI.Box(new Rect(0,0-76,800,560), "", menuStyle);
+                GUI.Box(new Rect(0,0-76,800,560), new GUIContent("", "canSlide"), menuStyle);
                 GUI.Box(new Rect(52,432,108,37), "", JewelsPadStyle);
                 int tempColl;
                 // Before saving, the panel shows banked gold plus this run's gold; after
