@@ -130,8 +130,7 @@ public static class Program
 		o.WriteLine(PathOf(go) + (go.active ? "" : " (inactive)") + "  tag " + go.tag + "  layer " + go.layer);
 		o.WriteLine("  position " + Value(t.position) + "  rotation " + Value(t.eulerAngles) + "  scale " + Value(t.localScale));
 		if (t.childCount > 0) o.WriteLine("  children " + string.Join(", ", Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).name)));
-		// The stand-in has no public component list: read it.
-		foreach (var c in (IEnumerable<Component>)typeof(GameObject).GetField("components", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(go))
+		foreach (var c in go.GetComponents(typeof(Component)))
 		{
 			if (c is Transform) continue;
 			o.WriteLine("  " + c.GetType().Name + (c is Behaviour b && !b.enabled ? " (disabled)" : ""));
@@ -140,16 +139,7 @@ public static class Program
 		}
 	}
 
-	static void Prefs(TextWriter o)
-	{
-		// PlayerPrefs has no public way to list its keys: read its table.
-		var values = (IDictionary)typeof(PlayerPrefs).GetField("values", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-		foreach (var key in values.Keys.Cast<string>().OrderBy(k => k, StringComparer.Ordinal))
-		{
-			object v = values[key];
-			o.WriteLine((v is int ? "int " : v is float ? "float " : "string ") + key + "=" + v);
-		}
-	}
+	static void Prefs(TextWriter o) { o.Write(PlayerPrefs.Text()); }
 
 	static string PathOf(GameObject go)
 	{

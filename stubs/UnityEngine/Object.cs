@@ -82,6 +82,7 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+		public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && c).ToArray(); }
 		public Component GetComponent(string type)
 		{
 			foreach (var c in components) if (c.GetType().Name == type && c) return c;

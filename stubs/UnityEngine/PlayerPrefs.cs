@@ -30,9 +30,9 @@ namespace UnityEngine
 		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 
-		public static void Save()
+		// Every value as Save writes it: one "type key=value" a line, keys in order (the host prints it too).
+		public static string Text()
 		{
-			if (filePath == null) return;
 			var sb = new StringBuilder();
 			foreach (var kv in values.OrderBy(kv => kv.Key, StringComparer.Ordinal))
 			{
@@ -41,9 +41,15 @@ namespace UnityEngine
 				else sb.Append("string ").Append(kv.Key).Append('=').Append(Escape((string)kv.Value));
 				sb.Append('\n');
 			}
+			return sb.ToString();
+		}
+
+		public static void Save()
+		{
+			if (filePath == null) return;
 			string dir = Path.GetDirectoryName(Path.GetFullPath(filePath));
 			if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-			File.WriteAllText(filePath, sb.ToString());
+			File.WriteAllText(filePath, Text());
 		}
 
 		// Replaces the values with the file's; a missing file gives none. Blank lines and lines starting with # are skipped.
