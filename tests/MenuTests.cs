@@ -182,8 +182,7 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetInt("allGold", 123);
 		PlayerPrefs.SetInt("allKey", 4);
-		PlayerPrefs.SetInt("red_jewels", 5);
-		PlayerPrefs.SetInt("blue_jewels", 12);
+		foreach (var gem in new[] { "red_1", "red_12", "green_1", "blue_2", "blue_3", "blue_4" }) PlayerPrefs.SetInt(gem, 1);
 		PlayerPrefs.SetInt("allTime", 3725);
 		Menu();
 		var s = Settings();
@@ -191,7 +190,7 @@ public class MenuTests : GameTest
 		OpenPanel();
 		Assert.Equal(400, Handle().Rect.y);
 		var texts = GUI.Drawn.Select(r => r.Text).ToList();
-		foreach (var t in new[] { "123", "4", "41%", "100%", "0%", "01:02:05" }) Assert.Contains(t, texts);
+		foreach (var t in new[] { "123", "4", "16%", "25%", "8%", "01:02:05" }) Assert.Contains(t, texts);
 		Input.HostKey(KeyCode.Menu);
 		Until(() => s.gMenuPossY <= -431, 1, "panel up");
 
@@ -461,6 +460,21 @@ public class MenuTests : GameTest
 		Assert.Equal(sounds, Reports.Count(r => r.StartsWith("sound stormwispgo01")));
 		Assert.Equal(1, Reports.Count(r => r.StartsWith("sound almazePicap on centrIcon")));
 		Assert.Equal(1, Obj("LastTurnWheelSys1").transform.Find("centrIcon").renderer.material.color.a);
+	}
+
+	// An episode's gems raise progress to its bonus level; progress already past it stays.
+	[Theory]
+	[InlineData(5, 10)]
+	[InlineData(15, 15)]
+	public void CompleteEpisodeRaisesProgressToItsBonusButNeverLowersIt(int complit, int expected)
+	{
+		foreach (var c in new[] { "red", "green", "blue" })
+			for (int i = 1; i <= 6; i++) PlayerPrefs.SetInt(c + "_" + i, 1);
+		PlayerPrefs.SetInt("levelComplit", complit);
+		Menu(10);
+		Assert.Equal(expected, PlayerPrefs.GetInt("levelComplit"));
+		Assert.Equal(expected < 14, Obj("button_15").transform.Find("zamok").renderer.enabled);
+		Until(() => Script<game_menu_bonusLvlSet>("button_10").lvlActive, 6, "bonus level open");
 	}
 
 	[Fact]

@@ -39,9 +39,12 @@ public class game_menu_bonusLvlSet : MonoBehaviour
 		if (game_menu_almaseBase.ep1EndOn && lastTurnWheelSys.name == "LastTurnWheelSys1")
 		{
 			lastTurnWheelSysComp.isComplite = true;
-			// Progress is set just past the episode's last level before the 5-second wait, while
-			// the button stays inactive until the wait ends.
-			PlayerPrefs.SetInt("levelComplit", endEpisodeInt + 1);
+			// Progress is raised to just past the episode's last level (never lowered) before the
+			// 5-second wait, while the button stays inactive until the wait ends.
+			if (PlayerPrefs.GetInt("levelComplit") < endEpisodeInt + 1)
+			{
+				PlayerPrefs.SetInt("levelComplit", endEpisodeInt + 1);
+			}
 			yield return new WaitForSeconds(5f);
 			lvlActive = true;
 			PlayerPrefs.SetInt("epEnd", 1);
@@ -49,7 +52,10 @@ public class game_menu_bonusLvlSet : MonoBehaviour
 		else if (game_menu_almaseBase.ep2EndOn && lastTurnWheelSys.name == "LastTurnWheelSys2")
 		{
 			lastTurnWheelSysComp.isComplite = true;
-			PlayerPrefs.SetInt("levelComplit", endEpisodeInt + 1);
+			if (PlayerPrefs.GetInt("levelComplit") < endEpisodeInt + 1)
+			{
+				PlayerPrefs.SetInt("levelComplit", endEpisodeInt + 1);
+			}
 			yield return new WaitForSeconds(5f);
 			lvlActive = true;
 			PlayerPrefs.SetInt("epEnd", 2);

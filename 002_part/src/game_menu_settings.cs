@@ -37,6 +37,15 @@ public class game_menu_settings : UnityEngine.MonoBehaviour
             UnityEngine.PlayerPrefs.SetInt("allTime", (int)(0));
         if (!(UnityEngine.PlayerPrefs.HasKey("allKey")))
             UnityEngine.PlayerPrefs.SetInt("allKey", (int)(0));
+        // Each colour's jewel count is the number of its gems found (<colour>_1.._6 and _11.._16).
+        foreach (var jColor in new string[] { "red", "green", "blue" })
+        {
+            var jCount = 0;
+            for (var jNum = 1; jNum <= 16; jNum++)
+                if ((jNum <= 6 || jNum >= 11) && UnityEngine.PlayerPrefs.GetInt(jColor + "_" + jNum) == 1)
+                    jCount++;
+            UnityEngine.PlayerPrefs.SetInt(jColor + "_jewels", jCount);
+        }
         // wP and sP store the state the next toggle will produce, not the current one. A saved 1
         // (on) feeds into MusicSet/VolumeSet below, which applies "on" and flips the flag to 0.
         if (!(UnityEngine.PlayerPrefs.HasKey("musicVolume")))
