@@ -8,9 +8,9 @@ public static class LevelScene
 	// The course, left to right (x of each element's centre).
 	public static class X
 	{
-		public const float Spawn = -3, Start = 0, Gem1 = 5.5f, Button = 8, ButtonWall = 10.5f, ButtonJump = 12.9f, ButtonBarrier = 14,
-			Code1 = 18, Code2 = 20, Code3 = 22, Code4 = 24, CodeDoor1 = 26.5f, CodeDoor2 = 28, Chest = 31, Lift = 35,
-			ConveyorR = 46.5f, ConveyorL = 51, TiltButton = 55, Tilt = 59, MillButton = 64.5f, MillJump1 = 66.9f, Mill = 68,
+		public const float Spawn = -3, Start = 0, Gold1 = 2, Gem1 = 5.5f, Button = 8, ButtonWall = 10.5f, ButtonJump = 12.9f, ButtonBarrier = 14,
+			Key = 16, Code1 = 18, Code2 = 20, Code3 = 22, Code4 = 24, CodeDoor1 = 26.5f, CodeDoor2 = 28, Gold2 = 30, Chest = 31, Lift = 35,
+			ConveyorR = 46.5f, ConveyorL = 51, TiltButton = 55, Tilt = 59, Gold3 = 60, MillButton = 64.5f, MillJump1 = 66.9f, Mill = 68,
 			MillJump2 = 69.5f, Plate = 73, PlateDoor = 76, Corner = 79, JumpForward = 81.9f, Barrier = 83, JumpUp = 87.1f,
 			UpBlock = 90, Gem2 = 90.5f, Side = 94, Door = 97, Exit = 99.5f;
 	}
@@ -87,7 +87,12 @@ public static class LevelScene
 		Solid("floor_2", new Vector3(73.5f, -0.5f, 0), new Vector3(61, 1, 4));
 		Solid("wall_left", new Vector3(-6, 2, 0), new Vector3(1, 4, 4));
 		Solid("wall_right", new Vector3(102, 2, 0), new Vector3(1, 4, 4));
-		foreach (var x in new[] { 2f, 30, 60 }) Obj("gold", x, 1.5f, 1.5f).tag = "gold";
+		foreach (var x in new[] { X.Gold1, X.Gold2, X.Gold3 })
+		{
+			var coin = PickUp("gold", x);
+			coin.tag = "gold";
+			coin.AddComponent<game_level_gold>();
+		}
 
 		if (!bonus) Gem(1, X.Gem1, 1, fx);
 
@@ -204,7 +209,7 @@ public static class LevelScene
 		if (level == 1) Comic();
 		if (bonus)
 		{
-			Obj("KeySpawnSystem", 50, 1, 1);
+			PickUp("key", X.Key, Obj("KeySpawnSystem", X.Key, 1).transform).AddComponent<game_level_key>();
 			var keys = Obj("keyCounter", 0.93f, 0.9f);
 			keys.AddComponent<GUIText>();
 			keys.AddComponent<game_level_bonus_key>();
@@ -348,6 +353,14 @@ public static class LevelScene
 	static GameObject Trigger(string name, float x, float width, Transform parent = null, bool visible = true)
 	{
 		var go = global::Build.Box(name, new Vector3(x, 1, 0), new Vector3(width, 2, 2), true, parent, visible);
+		go.layer = 2;
+		return go;
+	}
+
+	// A small trigger that she passes through, at her chest's height.
+	static GameObject PickUp(string name, float x, Transform parent = null)
+	{
+		var go = global::Build.Box(name, new Vector3(x, 1.5f, 0), new Vector3(0.6f, 0.6f, 0.6f), true, parent);
 		go.layer = 2;
 		return go;
 	}

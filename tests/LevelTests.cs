@@ -277,14 +277,29 @@ public class LevelTests : GameTest
 		Assert.True(Played("bigwoodendoorsactivate", "soundSystem") && counter.font.material.color.g == 0 && !chest.isPlaying);
 		Release(0);
 		Wait(1);
-		PlayerPrefs.SetInt("allKey", 1);
+		// The level's key, on her way before the chest.
+		Put(X.Key);
 		Frames(1);
-		Assert.True(counter.text == "1" && Tex("RightTouchPad") == "button_action_png");
+		Assert.True(counter.text == "1" && !Obj("key") && PlayerPrefs.GetInt("level10Key") == 1 && Played("stormwispgo01", "soundSystem"));
+		Put(X.Chest);
+		Assert.Equal("button_action_png", Tex("RightTouchPad"));
 		Press(JumpPad);
 		Assert.True(chest.isPlaying && PlayerPrefs.GetInt("allKey") == 0);
 		Assert.InRange(PlayerPrefs.GetInt("allGold"), 50, 149);
 		Wait(0.5f);
 		Assert.True(Obj("almazDestroyFx") && Played("moneysell", "soundSystem"));
+		game_level_door.openDoorOn = true;
+		Put(X.Exit);
+		Until(() => Pause.gMenuPossY >= -20, 2, "results panel");
+		Assert.NotNull(Drawn("1/1"));
+
+		// Each level's key is found once: a second run has none, and its chest stays locked.
+		StartPlay(10);
+		Assert.True(Obj("KeySpawnSystem") && !Obj("key"));
+		Put(X.Key);
+		Put(X.Chest);
+		Press(JumpPad);
+		Assert.True(game_level_bonus_key.gText.text == "0" && !Obj("chest").animation.isPlaying);
 	}
 
 	[Fact]
@@ -421,7 +436,9 @@ public class LevelTests : GameTest
 		PlayerPrefs.SetInt("PaydLevel_3", 1);
 		PlayerPrefs.SetInt("allGold", 100);
 		StartPlay(2);
-		game_level_varible.goldColl = 2;
+		Put(X.Gold1);
+		Put(X.Gold2);
+		Assert.Equal(2, Reports.Count(r => r == "sound moneydrop on soundSystem"));
 		game_level_varible.levelAlmaze2 = true;
 		Assert.True(game_level_door.openDoorOn);
 		Put(X.Exit);
