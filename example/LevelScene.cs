@@ -11,7 +11,7 @@ public static class LevelScene
 		public const float Spawn = -3, Start = 0, Gold1 = 2, Gem1 = 5.5f, Button = 8, ButtonWall = 10.5f, ButtonJump = 12.9f, ButtonBarrier = 14,
 			Key = 16, Code1 = 18, Code2 = 20, Code3 = 22, Code4 = 24, CodeDoor1 = 26.5f, CodeDoor2 = 28, Gold2 = 30, Chest = 31, Lift = 35,
 			ConveyorR = 46.5f, ConveyorL = 51, TiltButton = 55, Tilt = 59, Gold3 = 60, MillButton = 64.5f, MillJump1 = 66.9f, Mill = 68,
-			MillJump2 = 69.5f, Plate = 73, PlateDoor = 76, Corner = 79, JumpForward = 81.9f, Barrier = 83, JumpUp = 87.1f,
+			MillJump2 = 69.5f, Plate = 73, PlateDoor = 76, Corner = 78.3f, CornerBack = 80.2f, JumpForward = 81.9f, Barrier = 83, JumpUp = 87.1f,
 			UpBlock = 90, Gem2 = 90.5f, Side = 94, Door = 97, Exit = 99.5f;
 	}
 
@@ -183,10 +183,10 @@ public static class LevelScene
 		pushWall.platform = plate;
 		pushWall.doorAtack = CodeWall("push_door", X.PlateDoor, false);
 
-		// Corner: both ways keep her heading along +x.
-		var corner = Trigger("corner", X.Corner, 1).AddComponent<game_level_round_triger>();
-		corner.target1 = Obj("corner_target1", X.Corner, 1);
-		corner.target2 = Obj("corner_target2", X.Corner, 1);
+		// A bend: running right the corner turns her to a yaw of -20 and the one just past it turns
+		// her back to the course's heading; running left, the other way round.
+		Corner("corner", X.Corner, -20, 0);
+		Corner("corner_back", X.CornerBack, 0, -20);
 
 		// Forward jump over a barrier, up jump onto a block (the second gem on top).
 		JumpZone("jump_forward", X.JumpForward, "forward", new Vector3(84.5f, 1.3f, 0));
@@ -295,6 +295,16 @@ public static class LevelScene
 		shape.AddComponent<Renderer>();
 		shape.AddComponent<othe_almaze_rot>();
 		return gem;
+	}
+
+	// A corner trigger: its target1 gives her yaw running right, its target2 running left.
+	static void Corner(string name, float x, float rightYaw, float leftYaw)
+	{
+		var corner = Trigger(name, x, 1).AddComponent<game_level_round_triger>();
+		corner.target1 = Obj(name + "_target1", x, 1);
+		corner.target1.transform.rotation = Quaternion.Euler(0, rightYaw, 0);
+		corner.target2 = Obj(name + "_target2", x, 1);
+		corner.target2.transform.rotation = Quaternion.Euler(0, leftYaw, 0);
 	}
 
 	// A wall across the path that game_level_codeWall slides back (+z) to open.

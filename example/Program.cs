@@ -11,7 +11,7 @@ using UnityEngine;
 
 public static class Program
 {
-	public const string Commands = "wait S | tap X Y | hold X Y | release [N] | swipe X1 Y1 X2 Y2 | key Escape|Home|Menu | button Jump|Left|Right"
+	public const string Commands = "wait S | tap X Y | hold X Y | release [N] | swipe X1 Y1 X2 Y2 [N] | key Escape|Home|Menu | button Jump|Left|Right"
 		+ " | type TEXT | tilt X Y Z | show | inspect NAME | prefs | quit   (X Y: screen pixels from the top-left)";
 	static readonly SortedSet<int> held = new SortedSet<int>();
 
@@ -62,9 +62,10 @@ public static class Program
 				{
 					int f = Free();
 					float x1 = F(a[1]), y1 = Y(a[2]), x2 = F(a[3]), y2 = Y(a[4]);
+					int n = a.Length > 5 ? int.Parse(a[5]) : 5;   // moved frames, one a frame
 					Input.HostDown(f, x1, y1);
 					Step();
-					for (int i = 1; i <= 5; i++) { Input.HostMove(f, x1 + (x2 - x1) * i / 5, y1 + (y2 - y1) * i / 5); Step(); }
+					for (int i = 1; i <= n; i++) { Input.HostMove(f, x1 + (x2 - x1) * i / n, y1 + (y2 - y1) * i / n); Step(); }
 					Input.HostUp(f);
 					Step();
 					break;
@@ -149,6 +150,8 @@ public static class Program
 
 	static string Value(object v)
 	{
+		if (v is Material m && m) return "material(" + Value(m.mainTexture) + ", " + m.color + ")";
+		if (v is Font font && font) return font.name + " " + Value(font.material);
 		if (v is UnityEngine.Object u) return !u ? "null" : u.name != "" ? u.name : "(" + u.GetType().Name + ")";
 		if (v == null) return "null";
 		if (v is string s) return "\"" + s + "\"";

@@ -58,6 +58,13 @@ public abstract class GameTest
 
 	protected static void Hold(int finger, float x, float y) { Input.HostDown(finger, x, Screen.height - y); Host.Step(); }
 	protected static void Release(int finger) { Input.HostUp(finger); Host.Step(); }
+	// A finger moved from one point to the other in the given number of moved frames, one a frame, as the example's swipe.
+	protected static void Drag(float x1, float y1, float x2, float y2, int moves)
+	{
+		Hold(0, x1, y1);
+		for (int i = 1; i <= moves; i++) { Input.HostMove(0, x1 + (x2 - x1) * i / moves, Screen.height - (y1 + (y2 - y1) * i / moves)); Host.Step(); }
+		Release(0);
+	}
 
 	protected static GameObject Obj(string name) { return GameObject.Find(name); }
 	protected static T Script<T>(string name) where T : Component { return Obj(name).GetComponent<T>(); }

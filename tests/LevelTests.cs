@@ -110,14 +110,15 @@ public class LevelTests : GameTest
 		Wait(1);
 		Assert.True(Near(her.position.y, 1) && shadow.enabled);
 
-		her.rotation = Quaternion.Euler(0, 20, 0);
-		Put(78.3f);
-		Assert.True(Near(Obj("sun").transform.localEulerAngles.y, 65, 0.1f));
+		// The bend: its corner turns her and the sun, the corner past it turns them back.
+		var sun = Obj("sun").transform;
+		Put(X.Corner - 1);
 		Hold(PadR);
-		Wait(0.6f);
+		Until(() => Near(her.eulerAngles.y, 340, 0.01f), 1, "turned at the corner");
+		Assert.True(her.position.x < X.CornerBack && Near(sun.localEulerAngles.y, 25, 0.01f));
+		Until(() => her.position.x > X.CornerBack + 1, 1, "past the bend");
 		Release(0);
-		Assert.True(her.position.x > 79.5f && Quaternion.Angle(her.rotation, Quaternion.identity) < 0.1f);
-		Assert.True(Near(Obj("sun").transform.localEulerAngles.y, 45, 0.1f));
+		Assert.True(Quaternion.Angle(her.rotation, Quaternion.identity) < 0.01f && Near(sun.localEulerAngles.y, 45, 0.01f));
 	}
 
 	[Fact]
@@ -536,9 +537,7 @@ public class LevelTests : GameTest
 		Frames(1);
 		Assert.False(game_gui_pauseMenu.moveDown);
 		Wait(0.8f);
-		Hold(0, 400, 20);
-		for (int y = 30; y <= 230; y += 10) { Input.HostMove(0, 400, Screen.height - y); Host.Step(); }
-		Release(0);
+		Drag(400, 20, 400, 460, 20);
 		Assert.True(game_gui_pauseMenu.moveDown, "a drag down on the panel brings it");
 		Wait(0.8f);
 		int t = Pause.thisLevelTime;

@@ -194,16 +194,15 @@ public class MenuTests : GameTest
 		Input.HostKey(KeyCode.Menu);
 		Until(() => s.gMenuPossY <= -431, 1, "panel up");
 
-		// Dragging the handle down past the middle opens it, dragging it up closes it.
-		foreach (int dir in new[] { 1, -1 })
-		{
-			var h = Handle().Rect;
-			float x = h.x + h.width / 2, y = h.y + h.height / 2;
-			Hold(0, x, y);
-			for (int i = 1; i <= 18; i++) { Input.HostMove(0, x, Screen.height - (y + dir * 25 * i)); Host.Step(); }
-			Release(0);
-			Until(() => dir > 0 ? s.gMenuPossY == -20 : s.gMenuPossY <= -431, 1, "panel dragged");
-		}
+		// Dragging the handle down past the middle opens it; a short drag up that ends over the store
+		// button lets the panel glide back and opens no store; a long one closes it.
+		Drag(397, 20, 397, 460, 20);
+		Until(() => s.gMenuPossY == -20, 1, "panel dragged down");
+		Drag(397, 430, 397, 30, 5);
+		Until(() => s.gMenuPossY == -20, 1, "panel back down");
+		Drag(397, 430, 397, 20, 20);
+		Until(() => s.gMenuPossY <= -431, 1, "panel dragged up");
+		Assert.Equal(0, PlayerPrefs.GetInt("ShowShop"));
 
 		OpenPanel();
 		TapOn("tn_logo_png");

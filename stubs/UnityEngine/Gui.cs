@@ -126,7 +126,8 @@ namespace UnityEngine
 			if (r == null) return false;
 			foreach (var t in Input.touches)
 			{
-				if (t.phase != TouchPhase.Ended || tapsTaken.Contains(t.fingerId) || !Contains(r.Rect, t.position)) continue;
+				// A click needs the finger to have gone down inside the button as well as lift inside it.
+				if (t.phase != TouchPhase.Ended || tapsTaken.Contains(t.fingerId) || !Contains(r.Rect, t.position) || !Contains(r.Rect, Input.downAt[t.fingerId])) continue;
 				tapsTaken.Add(t.fingerId);
 				return true;
 			}

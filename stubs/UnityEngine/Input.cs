@@ -35,6 +35,8 @@ namespace UnityEngine
 		static Touch[] current = new Touch[0];
 		static Vector3 lastPointer;
 		internal static string typed = "";
+		// Where each finger went down (pixels from the bottom-left), for GUI.Button.
+		internal static readonly Dictionary<int, Vector2> downAt = new Dictionary<int, Vector2>();
 
 		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 		public static int touchCount { get { return current.Length; } }
@@ -56,7 +58,7 @@ namespace UnityEngine
 		public static void HostReset()
 		{
 			queued.Clear(); live.Clear(); queuedKeys.Clear(); queuedButtons.Clear();
-			keysNow.Clear(); buttonsNow.Clear(); current = new Touch[0];
+			keysNow.Clear(); buttonsNow.Clear(); current = new Touch[0]; downAt.Clear();
 			lastPointer = Vector3.zero; typed = ""; HostAcceleration = Vector3.zero;
 		}
 
@@ -78,6 +80,7 @@ namespace UnityEngine
 				{
 					if (i >= 0) live.RemoveAt(i);
 					live.Add(new Touch { fingerId = e.finger, position = e.pos, phase = TouchPhase.Began, tapCount = 1 });
+					downAt[e.finger] = e.pos;
 					before.Remove(e.finger);
 					settled.Add(e.finger);
 					lastPointer = e.pos;
