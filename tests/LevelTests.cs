@@ -24,9 +24,8 @@ public class LevelTests : GameTest
 	static bool Near(float a, float b, float d = 0.05f) { return Math.Abs(a - b) <= d; }
 
 	// Ends the level at its exit (the door made open when no gem opens it) and waits for the results panel.
-	static void EndLevel(int level)
+	static void EndLevel()
 	{
-		StartPlay(level);
 		game_level_door.openDoorOn = true;
 		Put(X.Exit);
 		Until(() => Pause.gMenuPossY >= -20, 2, "results panel");
@@ -289,9 +288,7 @@ public class LevelTests : GameTest
 		Assert.InRange(PlayerPrefs.GetInt("allGold"), 50, 149);
 		Wait(0.5f);
 		Assert.True(Obj("almazDestroyFx") && Played("moneysell", "soundSystem"));
-		game_level_door.openDoorOn = true;
-		Put(X.Exit);
-		Until(() => Pause.gMenuPossY >= -20, 2, "results panel");
+		EndLevel();
 		Assert.NotNull(Drawn("1/1"));
 
 		// Each level's key is found once: a second run has none, and its chest stays locked.
@@ -489,7 +486,8 @@ public class LevelTests : GameTest
 				for (int i = 1; i <= 6; i++) PlayerPrefs.SetInt(c + "_" + i, 1);
 			PlayerPrefs.SetInt("PaydLevel_" + (level + 1), 1);
 		}
-		EndLevel(level);
+		StartPlay(level);
+		EndLevel();
 		TapControl("button_continue_png");
 		Frames(1);
 		if (scene < 0)

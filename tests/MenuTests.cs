@@ -45,13 +45,6 @@ public class MenuTests : GameTest
 		Until(() => Settings().gMenuPossY == -20, 1, "panel down");
 	}
 
-	static void Swipe(float x1, float x2, float y)
-	{
-		Input.HostDown(0, x1, Screen.height - y); Host.Step();
-		Input.HostMove(0, x2, Screen.height - y); Host.Step();
-		Input.HostUp(0); Host.Step();
-	}
-
 	static void AtPoint(int k)
 	{
 		var cam = Obj("Main Camera").transform;
@@ -103,9 +96,9 @@ public class MenuTests : GameTest
 		AtPoint(2);
 		Input.HostButton("Left");
 		AtPoint(1);
-		Swipe(300, 340, 420);
+		Drag(300, 420, 340, 420, 1);
 		AtPoint(0);
-		Swipe(600, 560, 420);
+		Drag(600, 420, 560, 420, 1);
 		AtPoint(1);
 
 		// Back at the last point after the first second; the right stop trigger pushes back at the end.
