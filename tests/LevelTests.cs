@@ -57,6 +57,7 @@ public class LevelTests : GameTest
 	public void LevelOpeningZoomsWalksOpensAndClosesDoor()
 	{
 		PlayerPrefs.SetInt("musicVolume", 0);
+		Screen.width = 640;
 		Load(2);
 		var loading = Obj("LoadingScreen").guiTexture;
 		var music = Obj("music").audio;
@@ -207,6 +208,7 @@ public class LevelTests : GameTest
 		Press(JumpPad);
 		Assert.True(Ctl.pushButtonOn && Anim.IsPlaying("push") && Played("buttonPress", "soundSystem"));
 		Assert.True(Near(Her.transform.position.y, 1), "no jump");
+		Assert.Equal(1, Reports.Count(r => r == "sound buttonPress on soundSystem"));
 		Until(() => game_level_start_camera.Camera2.active, 1.5f, "second camera");
 		Assert.Equal(Obj("Cameracube").transform.position, game_level_start_camera.camera2Transform.position);
 		Assert.True(Played("(none)", "button_push") && jump.enableJS);
@@ -559,6 +561,7 @@ public class LevelTests : GameTest
 	{
 		PlayerPrefs.SetInt("allVolume", 0);
 		PlayerPrefs.SetInt("musicVolume", 0);
+		Screen.width = 640;
 		Load(2);
 		Frames(1);
 		Assert.True(AudioListener.volume == 0 && Obj("music").audio.volume == 0);
@@ -566,6 +569,7 @@ public class LevelTests : GameTest
 		Until(() => !game_level_loading_screen.loadingOn, 4, "loading faded");
 		Input.HostKey(KeyCode.Menu);
 		Wait(0.8f);
+		Assert.Equal(640, GUI.Drawn.First(r => r.Tooltip == "canSlide").Rect.width, 2);
 		TapControl("volume_off");
 		TapControl("music_off");
 		Assert.True(PlayerPrefs.GetInt("allVolume") == 1 && AudioListener.volume == 1);

@@ -212,8 +212,10 @@ public class MenuTests : GameTest
 	public void SettingsPanelShowsTotalTimeAsHoursMinutesSeconds(int seconds, string shown)
 	{
 		PlayerPrefs.SetInt("allTime", seconds);
+		Screen.width = 640;
 		Menu();
 		OpenPanel();
+		Assert.Equal(315 * 0.8, Handle().Rect.x, 2);
 		Assert.Contains(shown, GUI.Drawn.Select(r => r.Text));
 	}
 

@@ -432,7 +432,7 @@ public class InAppPurcharse : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	if ( Input.GetKey( KeyCode.Home ) || Input.GetKey( KeyCode.Escape ) ) {
+	if ( Input.GetKeyDown( KeyCode.Home ) || Input.GetKeyDown( KeyCode.Escape ) ) {
 		if (Application.loadedLevel == 0) {
 			PlayClickSound();
 			MenuID = 1;

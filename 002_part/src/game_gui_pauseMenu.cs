@@ -74,9 +74,9 @@ public class game_gui_pauseMenu : MonoBehaviour
         // The panel starts far above the screen. Update then moves it toward the hidden rest
         // position at -431.
         gMenuPossY = -500;
-        // On screens 480 px wide or less gMenuPossX stays at its serialized value. Example: a
-        // width of 1280 gives 240.
-        if( Screen.width > 480) {
+        // On screens under 800 px wide, which OnGUI scales, gMenuPossX stays at its serialized
+        // value. Example: a width of 1280 gives 240.
+        if( Screen.width >= 800) {
             gMenuPossX = (Screen.width/2)-400;
         }
         float sW = 0;

@@ -9,6 +9,7 @@ public class game_level_button_trigger : MonoBehaviour {
 	public GameObject playerObject;
 	
 	public GameObject joSet;
+	private bool presed;
 	
 
 	public IEnumerator Start () {
@@ -36,8 +37,10 @@ public class game_level_button_trigger : MonoBehaviour {
 	if (coll.tag == "Player")
 	{
 	if (!buttonScript.pushButton) joSet.guiTexture.texture = Resources.Load("GUI/button_action_png") as Texture;
-	if	(playerStatuse.jumpTouchPad.IsFingerDown() && playerStatuse.character.isGrounded && !buttonScript.pushButton) 
+	if	(playerStatuse.jumpTouchPad.IsFingerDown() && playerStatuse.character.isGrounded && !buttonScript.pushButton && !presed) 
 		{
+		// presed keeps a held finger from pushing again during the wait.
+		presed = true;
 		playerStatuse.pushButtonOn = true;
 		playerStatuse.StartCoroutine(playerStatuse.PushButton());
 		game_menu_sound_system.PlaySound(7);

@@ -33,15 +33,13 @@ public class game_level_rotDoorSystem : MonoBehaviour
             rZ += 50f * Time.deltaTime;
             rbZ += 50f * Time.deltaTime;
             trgScript.upSide = "R";
-        } else if ((!rotBox && !(rZ <= 26f))) rZ = 26f;
+        } else if ((!rotBox && !(rZ <= 26f))) { rbZ -= rZ - 26f; rZ = 26f; }
         if ((rotBox && !(rZ <= -26f))) {
             rZ -= 50f * Time.deltaTime;
             rbZ -= 50f * Time.deltaTime;
             trgScript.upSide = "L";
-        } else if ((rotBox && !(rZ >= -26f))) rZ = -26f;
-        // The base values are quaternion components, not angles, so the angle comes almost
-        // entirely from rX, rY and rZ.
-        transform.rotation = Quaternion.Euler(transform.rotation.x + rX, transform.rotation.y + rY, transform.rotation.z + rZ);
-        rottButton.transform.rotation = Quaternion.Euler(rottButton.transform.rotation.x + rbX, rottButton.transform.rotation.y + rbY, rottButton.transform.rotation.z + rbZ);
+        } else if ((rotBox && !(rZ >= -26f))) { rbZ -= rZ + 26f; rZ = -26f; }
+        transform.rotation = Quaternion.Euler(rX, rY, rZ);
+        rottButton.transform.rotation = Quaternion.Euler(rbX, rbY, rbZ);
     }
 }

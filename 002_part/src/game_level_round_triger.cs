@@ -39,10 +39,11 @@ public class game_level_round_triger : MonoBehaviour
     public virtual void OnTriggerExit(Collider coll)
     {
         if (coll.tag == "Player") {
-            // Snaps to the last chosen target on exit so no partial turn remains; with no input
+            // Snaps to the target chosen on this visit so no partial turn remains; with no input
             // inside, nothing changes.
             if (sideLine == "R") playerObject.transform.rotation = target1.transform.rotation;
             if (sideLine == "L") playerObject.transform.rotation = target2.transform.rotation;
+            sideLine = null;
         }
     }
     

@@ -59,18 +59,16 @@ public class game_menu_lastTurnWheelSys : UnityEngine.MonoBehaviour
                 UnityEngine.PlayerPrefs.SetInt(epName, 1);
                 centerScript.SetOn();
             }
-            // Quaternion.rotation.x is a quaternion component, not an angle, so the w*r values are
-            // in effect the Euler angles.
-            wheel1.transform.rotation = UnityEngine.Quaternion.Euler(wheel1.transform.rotation.x + w1rX, wheel1.transform.rotation.y + w1rY, wheel1.transform.rotation.z + w1rZ);
-            wheel2.transform.rotation = UnityEngine.Quaternion.Euler(wheel2.transform.rotation.x + w2rX, wheel2.transform.rotation.y + w2rY, wheel2.transform.rotation.z + w2rZ);
-            wheel3.transform.rotation = UnityEngine.Quaternion.Euler(wheel3.transform.rotation.x + w3rX, wheel3.transform.rotation.y + w3rY, wheel3.transform.rotation.z + w3rZ);
+            wheel1.transform.rotation = UnityEngine.Quaternion.Euler(w1rX, w1rY, w1rZ);
+            wheel2.transform.rotation = UnityEngine.Quaternion.Euler(w2rX, w2rY, w2rZ);
+            wheel3.transform.rotation = UnityEngine.Quaternion.Euler(w3rX, w3rY, w3rZ);
         }
         else
         {
             // Once viewed, all wheels are held at their final 30 degree pose.
-            wheel1.transform.rotation = UnityEngine.Quaternion.Euler(30f, wheel1.transform.rotation.y + w1rY, wheel1.transform.rotation.z + w1rZ);
-            wheel2.transform.rotation = UnityEngine.Quaternion.Euler(30f, wheel2.transform.rotation.y + w2rY, wheel2.transform.rotation.z + w2rZ);
-            wheel3.transform.rotation = UnityEngine.Quaternion.Euler(30f, wheel3.transform.rotation.y + w3rY, wheel3.transform.rotation.z + w3rZ);
+            wheel1.transform.rotation = UnityEngine.Quaternion.Euler(30f, w1rY, w1rZ);
+            wheel2.transform.rotation = UnityEngine.Quaternion.Euler(30f, w2rY, w2rZ);
+            wheel3.transform.rotation = UnityEngine.Quaternion.Euler(30f, w3rY, w3rZ);
         }
     }
     

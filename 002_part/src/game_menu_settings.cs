@@ -70,8 +70,8 @@ public class game_menu_settings : UnityEngine.MonoBehaviour
         moveDown = false;
         noCLICK = false;
         // Centers the 800 px group on wide screens, e.g. width 1280 gives X = 240. Integer
-        // division drops odd halves.
-        if (UnityEngine.Screen.width > 480)
+        // division drops odd halves. Narrower screens are scaled in OnGUI instead.
+        if (UnityEngine.Screen.width >= 800)
             gMenuPossX = UnityEngine.Screen.width / 2 - 400;
         GCTexture = ((UnityEngine.Texture)(UnityEngine.Resources.Load("GUI/gc_logo_png")));
         TNTexture = ((UnityEngine.Texture)(UnityEngine.Resources.Load("GUI/tn_logo_png")));
