@@ -161,6 +161,15 @@ public class LevelTests : GameTest
 		Release(0);
 		Wait(0.8f);
 		Assert.True(Distance <= 4.01f && !game_gui_camera_move_beck.camBec && pad.enabled);
+
+		// On a 1024x600 screen the opening stops at 4, and a short tap lets the camera back there with the pads.
+		Screen.width = 1024;
+		Screen.height = 600;
+		StartPlay(2);
+		var zoom = Obj("b_zoom").guiTexture.pixelInset;
+		Tap(zoom.x + 40, Screen.height - zoom.y - 40);
+		Wait(0.5f);
+		Assert.True(Distance <= 4.01f && !game_gui_camera_move_beck.camBec && Obj("MovePadR").guiTexture.enabled);
 	}
 
 	[Fact]
@@ -544,14 +553,14 @@ public class LevelTests : GameTest
 		TapControl("button_restart_png");
 		Frames(1);
 		Assert.Equal(2, Reports.Count(r => r == "scene 2 loaded"));
-		Assert.Equal(t, PlayerPrefs.GetInt("level2Time"));
+		Assert.True(PlayerPrefs.GetInt("level2Time") == t && PlayerPrefs.GetInt("allTime") == t, "the total keeps the level's time");
 		Assert.True(Pause.thisLevelTime >= t, "the time goes on from the stored one");
 		Wait(3.2f);
 		Input.HostKey(KeyCode.Menu);
 		Wait(0.8f);
 		t = Pause.thisLevelTime;
 		TapControl("button_exit_png");
-		Assert.Equal(t, PlayerPrefs.GetInt("level2Time"));
+		Assert.True(PlayerPrefs.GetInt("level2Time") == t && PlayerPrefs.GetInt("allTime") == t);
 		Wait(1.1f);
 		Assert.Contains("scene 0 loaded", Reports);
 	}

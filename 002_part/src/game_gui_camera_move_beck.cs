@@ -27,9 +27,9 @@ public class game_gui_camera_move_beck : MonoBehaviour
 		Rect insetY = guiTexture.pixelInset;
 		insetY.y = Screen.height - (guiTexture.pixelInset.height + pos);
 		guiTexture.pixelInset = insetY;
-		// camPoss is the resting follow distance; holding the button pulls the camera out to
-		// camPoss plus 6 at 10 units per second.
-		if (Screen.width > 1000)
+		// camPoss is the resting follow distance that game_level_start_camera zooms in to; holding
+		// the button pulls the camera out to camPoss plus 6 at 10 units per second.
+		if (Screen.height > 640)
 			camPoss = 7;
 		else
 			camPoss = 4;

@@ -267,6 +267,7 @@ public class game_gui_pauseMenu : MonoBehaviour
                         GUI.Box(new Rect(45,240,703,66), "", StatsPadStyle);
                         if (GUI.Button (new Rect(70, 350,210,60), "", buttonMenuStyle )) {
                             PlayClickSound();
+                            PlayerPrefs.SetInt("allTime", PlayerPrefs.GetInt("allTime") - PlayerPrefs.GetInt("level" + Application.loadedLevel + "Time") + thisLevelTime) ;
                             PlayerPrefs.SetInt("level" + Application.loadedLevel + "Time",  thisLevelTime);
                             StartCoroutine(GoMenu());
                         }
@@ -275,6 +276,7 @@ public class game_gui_pauseMenu : MonoBehaviour
                             PlayClickSound();
                             game_level_loading_screen.goMenu = true;
                             game_level_loading_screen.loadingOn = false;
+                            PlayerPrefs.SetInt("allTime", PlayerPrefs.GetInt("allTime") - PlayerPrefs.GetInt("level" + Application.loadedLevel + "Time") + thisLevelTime) ;
                             PlayerPrefs.SetInt("level" + Application.loadedLevel + "Time",  thisLevelTime );
                             Application.LoadLevel(Application.loadedLevel);
                         }
