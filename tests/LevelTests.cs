@@ -57,7 +57,6 @@ public class LevelTests : GameTest
 	public void LevelOpeningZoomsWalksOpensAndClosesDoor()
 	{
 		PlayerPrefs.SetInt("musicVolume", 0);
-		Screen.width = 640;
 		Load(2);
 		var loading = Obj("LoadingScreen").guiTexture;
 		var music = Obj("music").audio;
