@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 using X = LevelScene.X;
 
-// The level jobs (9-22, 25, 26) played through the example's level scene, and the rules they rest on.
+// The intro comic, the level opening, play and its puzzles, finishing, the pause menu, scene decorations and debug helpers,
+// played through the example's level scene, and the rules they rest on.
 public class LevelTests : GameTest
 {
 	static readonly Vector2 PadL = new Vector2(70, 410), PadR = new Vector2(190, 410), JumpPad = new Vector2(730, 410);
