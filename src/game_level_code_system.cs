@@ -55,8 +55,7 @@ public class game_level_code_system : MonoBehaviour {
 	visText.renderer.material.color = Color.green;
 	// Alpha is forced to 1 so the text stays fully visible.
 	var tempColor1 = visText.renderer.material.color;
-	var a1 = 1;
-	tempColor1.a = a1;
+	tempColor1.a = 1;
 	visText.renderer.material.color = tempColor1;
 	game_menu_sound_system.PlaySound(9);
 	yield return new WaitForSeconds(0.5f);
@@ -69,8 +68,7 @@ public class game_level_code_system : MonoBehaviour {
 	notAPress = false;
 	visText.renderer.material.color = Color.white;
 	var tempColor2 = visText.renderer.material.color;
-	var a2 = 1;
-	tempColor2.a = a2;
+	tempColor2.a = 1;
 	visText.renderer.material.color = tempColor2;
 	}
 	
@@ -82,8 +80,7 @@ public class game_level_code_system : MonoBehaviour {
 	yield return new WaitForSeconds(1);
 	visText.renderer.material.color = Color.red;
 	var tempColor1 = visText.renderer.material.color;
-	var a1 = 1;
-	tempColor1.a = a1;
+	tempColor1.a = 1;
 	visText.renderer.material.color = tempColor1;
 	game_menu_sound_system.PlaySound(10);
 	yield return new WaitForSeconds(2);
@@ -93,8 +90,7 @@ public class game_level_code_system : MonoBehaviour {
 	notAPress = false;
 	visText.renderer.material.color = Color.white;
 	var tempColor2 = visText.renderer.material.color;
-	var a2 = 1;
-	tempColor2.a = a2;
+	tempColor2.a = 1;
 	visText.renderer.material.color = tempColor2;
 	}
 	

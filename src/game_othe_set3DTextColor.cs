@@ -10,9 +10,8 @@ public class game_othe_set3DTextColor : MonoBehaviour
 	/// </summary>
 	public void Start () {
 		renderer.material.color = textColor;
-		int iniAlpha = 1;
 		Color alphaColor = renderer.material.color;
-		alphaColor.a = iniAlpha;
+		alphaColor.a = 1;
 		renderer.material.color = alphaColor;
 	}
 
