@@ -21,13 +21,13 @@ public class othe_animate_Tile_Texure : MonoBehaviour
 	{
 		index = 0;
 		index %= uvAnimationTileX * uvAnimationTileY;
-		Vector2 v = new Vector2(1f / uvAnimationTileX,1f / uvAnimationTileY);
-		int num = index % uvAnimationTileX;
-		int num2 = index / uvAnimationTileX;
+		Vector2 size = new Vector2(1f / uvAnimationTileX,1f / uvAnimationTileY);
+		int column = index % uvAnimationTileX;
+		int row = index / uvAnimationTileX;
 		// On a 24x1 sheet, frame 5 gets scale (1/24, 1) and offset (5/24, 0).
-		Vector2 offset = new Vector2(num * v.x,1f - v.y - num2 * v.y);
+		Vector2 offset = new Vector2(column * size.x,1f - size.y - row * size.y);
 		renderer.material.SetTextureOffset("_MainTex",offset);
-		renderer.material.SetTextureScale("_MainTex",v);
+		renderer.material.SetTextureScale("_MainTex",size);
 		if(isCollorDo)
 		{
 			if(isCollor == "red")
@@ -43,9 +43,8 @@ public class othe_animate_Tile_Texure : MonoBehaviour
 				renderer.material.color = Color.green;
 			}
 			// Alpha 0.4 applies whenever isCollorDo is set, even if no colour name matched.
-			float alpha = 0.4f;
 			Color color = renderer.material.color;
-			color.a = alpha;
+			color.a = 0.4f;
 			renderer.material.color = color;
 		}
 	}
@@ -61,17 +60,17 @@ public class othe_animate_Tile_Texure : MonoBehaviour
 			index++;
 		}
 		index %= uvAnimationTileX * uvAnimationTileY;
-		Vector2 v = new Vector2(1f / uvAnimationTileX,1f / uvAnimationTileY);
-		int num = index % uvAnimationTileX;
-		int num2 = index / uvAnimationTileX;
-		Vector2 offset = new Vector2(num * v.x,1f - v.y - num2 * v.y);
+		Vector2 size = new Vector2(1f / uvAnimationTileX,1f / uvAnimationTileY);
+		int column = index % uvAnimationTileX;
+		int row = index / uvAnimationTileX;
+		Vector2 offset = new Vector2(column * size.x,1f - size.y - row * size.y);
 		renderer.material.SetTextureOffset("_MainTex",offset);
-		renderer.material.SetTextureScale("_MainTex",v);
+		renderer.material.SetTextureScale("_MainTex",size);
 		// In ifEndOf mode the sheet advances one frame per rendered frame, plays once and is then
 		// destroyed.
 		if(ifEndOf && index == uvAnimationTileX * uvAnimationTileY - 1)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			Destroy(gameObject);
 		}
 	}
 }
