@@ -32,14 +32,14 @@ public class game_level_melnicaDoorSystem : MonoBehaviour
     {
         // rX swings toward 89.5 degrees when rotBox is off and back to 0 when on, at 100 degrees
         // per second; the button's rbZ moves by the same amount.
-        if ((!rotBox && !(rX >= 89.5f))) {
+        if (!rotBox && !(rX >= 89.5f)) {
             rX += 100f * Time.deltaTime;
             rbZ += 100f * Time.deltaTime;
-        } else if ((!rotBox && !(rX <= 89.5f))) rX = 89.5f;
-        if ((rotBox && !(rX <= 0))) {
+        } else if (!rotBox && !(rX <= 89.5f)) rX = 89.5f;
+        if (rotBox && !(rX <= 0)) {
             rX -= 100f * Time.deltaTime;
             rbZ -= 100f * Time.deltaTime;
-        } else if ((rotBox && !(rX >= 0))) rX = 0f;
+        } else if (rotBox && !(rX >= 0)) rX = 0f;
         // Jump pads are enabled only while rotBox is set, whatever the current angle.
         if (rotBox) {
             jampSystemScr_1.enableJS = true;

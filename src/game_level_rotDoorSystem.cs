@@ -29,16 +29,16 @@ public class game_level_rotDoorSystem : MonoBehaviour
     {
         // Tilts between +26 and -26 degrees at 50 degrees per second, telling the trigger which
         // side is raised while moving.
-        if ((!rotBox && !(rZ >= 26f))) {
+        if (!rotBox && !(rZ >= 26f)) {
             rZ += 50f * Time.deltaTime;
             rbZ += 50f * Time.deltaTime;
             trgScript.upSide = "R";
-        } else if ((!rotBox && !(rZ <= 26f))) { rbZ -= rZ - 26f; rZ = 26f; }
-        if ((rotBox && !(rZ <= -26f))) {
+        } else if (!rotBox && !(rZ <= 26f)) { rbZ -= rZ - 26f; rZ = 26f; }
+        if (rotBox && !(rZ <= -26f)) {
             rZ -= 50f * Time.deltaTime;
             rbZ -= 50f * Time.deltaTime;
             trgScript.upSide = "L";
-        } else if ((rotBox && !(rZ >= -26f))) { rbZ -= rZ + 26f; rZ = -26f; }
+        } else if (rotBox && !(rZ >= -26f)) { rbZ -= rZ + 26f; rZ = -26f; }
         transform.rotation = Quaternion.Euler(rX, rY, rZ);
         rottButton.transform.rotation = Quaternion.Euler(rbX, rbY, rbZ);
     }
