@@ -11,15 +11,15 @@ public class game_level_lang_chang : MonoBehaviour
 	public virtual void Start()
 	{
 		// The slight grey tint dims the texture to 85%.
-		base.renderer.material.color = new Color(0.85f, 0.85f, 0.85f);
+		renderer.material.color = new Color(0.85f, 0.85f, 0.85f);
 		// Any value except "rus", including a missing key, shows the English texture.
 		if (PlayerPrefs.GetString("GameLang") == "rus")
 		{
-			base.renderer.material.mainTexture = texture_rus;
+			renderer.material.mainTexture = texture_rus;
 		}
 		else
 		{
-			base.renderer.material.mainTexture = texture_eng;
+			renderer.material.mainTexture = texture_eng;
 		}
 	}
 
