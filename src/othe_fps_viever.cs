@@ -12,9 +12,9 @@ public class othe_fps_viever : MonoBehaviour
 	public void OnGUI()
 	{
 		StartCoroutine( fpsShow());
-		GUI.Box(new Rect(0,300,100,20), RuntimeServices.op_Addition("FPS:", fps.ToString("f0")));
-		GUI.Box(new Rect(100,300,100,20), RuntimeServices.op_Addition("MaxFPS: ", maxFps.ToString("f0")));
-		GUI.Box(new Rect(200,300,100,20), RuntimeServices.op_Addition("MinFPS: ", minFps.ToString("f0")));
+		GUI.Box(new Rect(0,300,100,20), "FPS:" + fps.ToString("f0"));
+		GUI.Box(new Rect(100,300,100,20), "MaxFPS: " + maxFps.ToString("f0"));
+		GUI.Box(new Rect(200,300,100,20), "MinFPS: " + minFps.ToString("f0"));
 	}
 	public void Update()
 	{
