@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -76,10 +75,8 @@ public class RateIt : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		float num = 0f + (float)Screen.width;
-		float num2 = 0f + (float)Screen.height;
-		wScale = 0f + num / 960f;
-		hScale = 0f + num2 / 640f;
+		wScale = Screen.width / 960f;
+		hScale = Screen.height / 640f;
 		scale = new Vector2(wScale, hScale);
 		// Only "eng" picks English; any other value, including unset, picks Russian, unlike the
 		// level-texture script.
@@ -100,7 +97,7 @@ public class RateIt : MonoBehaviour
 		{
 			mySkin1.button.normal.textColor = Color.white;
 			GUI.skin = mySkin1;
-			pivotPoint = new Vector2(0f, 0f);
+			pivotPoint = Vector2.zero;
 			GUIUtility.ScaleAroundPivot(scale, pivotPoint);
 			GUI.BeginGroup(new Rect(0f, 0f, 960f, 640f));
 			// MenuID 0 is the question, 1 asks for a rating, 2 is the feedback form, 3 shows the
@@ -139,7 +136,7 @@ public class RateIt : MonoBehaviour
 					audio.clip = Click;
 					audio.Play();
 					PlayerPrefs.SetInt("RateIt", 1);
-					Application.OpenURL(RuntimeServices.op_Addition("market://details?id=", GameLang.GameID));
+					Application.OpenURL("market://details?id=" + GameLang.GameID);
 				}
 			}
 			else if (MenuID == 2)

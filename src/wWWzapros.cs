@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -69,7 +68,7 @@ public class WWWzapros : MonoBehaviour
 		// the click-through link.
 		if (Rezult.error == null && Application.loadedLevel == 0 && Rezult.text != string.Empty && Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork)
 		{
-			string URL2 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(BannerURL, "act=dnl&app="), GameLang.GameIntID);
+			string URL2 = BannerURL + "act=dnl&app=" + GameLang.GameIntID;
 			WWW Rezult2 = new WWW(URL2);
 			yield return Rezult2;
 			if (Rezult2.error == null)
