@@ -6,7 +6,7 @@ public class game_menu_almaze : MonoBehaviour
 {
 	public string almazeName;
 
-	private new bool noView;
+	private bool noView;
 
 	public game_menu_almaze()
 	{
@@ -24,11 +24,11 @@ public class game_menu_almaze : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt(almazeName) == 0)
 		{
-			base.transform.renderer.enabled = false;
+			transform.renderer.enabled = false;
 		}
 		if (PlayerPrefs.GetInt(almazeName) == 1)
 		{
-			base.transform.renderer.enabled = true;
+			transform.renderer.enabled = true;
 		}
 	}
 
@@ -40,11 +40,11 @@ public class game_menu_almaze : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt(almazeName) == 0)
 		{
-			base.transform.renderer.enabled = false;
+			transform.renderer.enabled = false;
 		}
 		if (PlayerPrefs.GetInt(almazeName) == 1)
 		{
-			base.transform.renderer.enabled = true;
+			transform.renderer.enabled = true;
 		}
 	}
 

@@ -12,11 +12,11 @@ public class game_menu_bonusLvlSet : MonoBehaviour
 
 	public Ray ray;
 
-	private new bool buttonClickOn;
+	private bool buttonClickOn;
 
 	public int levelLoad;
 
-	private new bool pushOn;
+	private bool pushOn;
 
 	public bool lvlActive;
 
@@ -34,7 +34,7 @@ public class game_menu_bonusLvlSet : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		startPoss = base.transform.localPosition;
+		startPoss = transform.localPosition;
 		lastTurnWheelSysComp = lastTurnWheelSys.GetComponent("game_menu_lastTurnWheelSys") as game_menu_lastTurnWheelSys;
 		if (game_menu_almaseBase.ep1EndOn && lastTurnWheelSys.name == "LastTurnWheelSys1")
 		{
@@ -78,13 +78,13 @@ public class game_menu_bonusLvlSet : MonoBehaviour
 		}
 		// After a tap the button rises 0.01 per frame up to 0.2 above its start, and the level
 		// loads once the click sound has finished.
-		if (buttonClickOn && base.transform.localPosition.y - startPoss.y < 0.2f)
+		if (buttonClickOn && transform.localPosition.y - startPoss.y < 0.2f)
 		{
-			Vector3 localPosition = base.transform.localPosition;
-			localPosition.y = base.transform.localPosition.y + 0.01f;
-			base.transform.localPosition = localPosition;
+			Vector3 localPosition = transform.localPosition;
+			localPosition.y += 0.01f;
+			transform.localPosition = localPosition;
 		}
-		else if (buttonClickOn && !(base.transform.localPosition.y - startPoss.y < 0.2f) && !GameObject.Find("buttonAudio").audio.isPlaying)
+		else if (buttonClickOn && !(transform.localPosition.y - startPoss.y < 0.2f) && !GameObject.Find("buttonAudio").audio.isPlaying)
 		{
 			game_level_loading_screen.goMenu = true;
 			Application.LoadLevel(levelLoad);
@@ -105,7 +105,7 @@ public class game_menu_bonusLvlSet : MonoBehaviour
 			ray = Camera.mainCamera.ScreenPointToRay(Input.GetTouch(0).position);
 		}
 		// If the touch ended during the wait, the ray from the previous tap is used again.
-		if (Physics.Raycast(ray, out hit, 100f) && hit.collider.gameObject == base.gameObject && lvlActive)
+		if (Physics.Raycast(ray, out hit, 100f) && hit.collider.gameObject == gameObject && lvlActive)
 		{
 			if (!GameObject.Find("buttonAudio").audio.isPlaying)
 			{

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -12,11 +11,11 @@ public class game_menu_button_touch : MonoBehaviour
 
 	public Ray ray;
 
-	private new bool buttonClickOn;
+	private bool buttonClickOn;
 
 	public int levelLoad;
 
-	private new bool pushOn;
+	private bool pushOn;
 
 	public bool lvlActive;
 
@@ -28,7 +27,7 @@ public class game_menu_button_touch : MonoBehaviour
 
 	public virtual void Start()
 	{
-		startPoss = base.transform.localPosition;
+		startPoss = transform.localPosition;
 		// A level is open when it is at most one past the highest completed level; with
 		// levelComplit at 3, levels up to 4 are open.
 		if (PlayerPrefs.GetInt("levelComplit") + 1 >= levelLoad)
@@ -41,14 +40,14 @@ public class game_menu_button_touch : MonoBehaviour
 		}
 		if (!lvlActive)
 		{
-			base.renderer.material = (Material)Resources.Load("Menu/mesh/Materials/knopki_non_aktive");
+			renderer.material = (Material)Resources.Load("Menu/mesh/Materials/knopki_non_aktive");
 			// Needs a child named "zamok" with a renderer, or this throws.
-			base.transform.Find("zamok").renderer.enabled = true;
+			transform.Find("zamok").renderer.enabled = true;
 		}
 		else
 		{
-			base.renderer.material = (Material)Resources.Load("Menu/mesh/Materials/knopki_aktive");
-			base.transform.Find("zamok").renderer.enabled = false;
+			renderer.material = (Material)Resources.Load("Menu/mesh/Materials/knopki_aktive");
+			transform.Find("zamok").renderer.enabled = false;
 		}
 	}
 
@@ -60,13 +59,13 @@ public class game_menu_button_touch : MonoBehaviour
 			PushButton();
 		}
 		pushOn = false;
-		if (buttonClickOn && base.transform.localPosition.y - startPoss.y < 0.2f)
+		if (buttonClickOn && transform.localPosition.y - startPoss.y < 0.2f)
 		{
-			Vector3 localPosition = base.transform.localPosition;
-			localPosition.y = base.transform.localPosition.y + 0.01f;
-			base.transform.localPosition = localPosition;
+			Vector3 localPosition = transform.localPosition;
+			localPosition.y += 0.01f;
+			transform.localPosition = localPosition;
 		}
-		else if (buttonClickOn && !(base.transform.localPosition.y - startPoss.y < 0.2f) && !GameObject.Find("buttonAudio").audio.isPlaying)
+		else if (buttonClickOn && !(transform.localPosition.y - startPoss.y < 0.2f) && !GameObject.Find("buttonAudio").audio.isPlaying)
 		{
 			StartCoroutine(LoadingScreenOn());
 		}
@@ -89,11 +88,11 @@ public class game_menu_button_touch : MonoBehaviour
 				ray = Camera.mainCamera.ScreenPointToRay(touchPosVector2);
 				// A camera shift of 0.5 or more between press and release is treated as a swipe,
 				// not a tap.
-				if (Physics.Raycast(ray, out hit, 100f) && hit.collider.gameObject == base.gameObject && lvlActive && !(Mathf.Abs(camPosPress.x - Camera.mainCamera.transform.position.x) >= 0.5f))
+				if (Physics.Raycast(ray, out hit, 100f) && hit.collider.gameObject == gameObject && lvlActive && !(Mathf.Abs(camPosPress.x - Camera.mainCamera.transform.position.x) >= 0.5f))
 				{
 					// A paid level that has not been bought opens the shop with its number and
 					// cost instead of loading. LevelCost must have an entry at levelLoad.
-					if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("PaydLevel_", levelLoad)) == 0 && game_level_varible.LevelCost[levelLoad] != 0)
+					if (PlayerPrefs.GetInt("PaydLevel_" + levelLoad) == 0 && game_level_varible.LevelCost[levelLoad] != 0)
 					{
 						if (!GameObject.Find("buttonAudio").audio.isPlaying)
 						{
