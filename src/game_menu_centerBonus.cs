@@ -15,16 +15,14 @@ public class game_menu_centerBonus : UnityEngine.MonoBehaviour
         // key, starts it fully transparent.
         if (UnityEngine.PlayerPrefs.GetInt(cname) == 1)
         {
-            var a = 1;
             UnityEngine.Color currentPanelColor = renderer.material.color;
-            currentPanelColor.a = a;
+            currentPanelColor.a = 1f;
             renderer.material.color = currentPanelColor;
         }
         else
         {
-            var b = 0;
             UnityEngine.Color currentPanelColor2 = renderer.material.color;
-            currentPanelColor2.a = b;
+            currentPanelColor2.a = 0f;
             renderer.material.color = currentPanelColor2;
         }
     }
@@ -36,9 +34,8 @@ public class game_menu_centerBonus : UnityEngine.MonoBehaviour
         {
             // Adds 5 alpha per second, so the fade-in takes about 0.2 s. Alpha is never clamped
             // and keeps growing past 1.
-            float f = renderer.material.color.a + UnityEngine.Time.deltaTime * 5;
             UnityEngine.Color currentPanelColor = renderer.material.color;
-            currentPanelColor.a = f;
+            currentPanelColor.a += UnityEngine.Time.deltaTime * 5;
             renderer.material.color = currentPanelColor;
         }
     }

@@ -13,20 +13,17 @@ public class game_menu_double_tap : UnityEngine.MonoBehaviour
     {
         // The size is set from screen fractions, e.g. 1280x720 gives 204.8x261 px. The inset is
         // read back each time because Rect is a struct and has to be assigned back whole.
-        var w = 0.16f * UnityEngine.Screen.width;
-        UnityEngine.Rect r = transform.guiTexture.pixelInset;
-        r.width = w;
-        transform.guiTexture.pixelInset = r;
-        var h = 0.3625f * UnityEngine.Screen.height;
-        UnityEngine.Rect r2 = transform.guiTexture.pixelInset;
-        r2.height = h;
-        transform.guiTexture.pixelInset = r2;
+        UnityEngine.Rect inset = transform.guiTexture.pixelInset;
+        inset.width = 0.16f * UnityEngine.Screen.width;
+        transform.guiTexture.pixelInset = inset;
+        UnityEngine.Rect inset2 = transform.guiTexture.pixelInset;
+        inset2.height = 0.3625f * UnityEngine.Screen.height;
+        transform.guiTexture.pixelInset = inset2;
         // Right-aligns the hint 20 px from the screen edge. This reads the width set just above,
         // so it must run after that step.
-        var a = UnityEngine.Screen.width - transform.guiTexture.pixelInset.width - 20;
-        UnityEngine.Rect r3 = transform.guiTexture.pixelInset;
-        r3.x = a;
-        transform.guiTexture.pixelInset = r3;
+        UnityEngine.Rect inset3 = transform.guiTexture.pixelInset;
+        inset3.x = UnityEngine.Screen.width - inset3.width - 20;
+        transform.guiTexture.pixelInset = inset3;
     }
     
     public virtual void Update()
@@ -36,44 +33,42 @@ public class game_menu_double_tap : UnityEngine.MonoBehaviour
         if (game_menu_touch.inTriggerOn)
             if (!(transform.guiTexture.color.a >= 0.5f))
             {
-                    float f = transform.guiTexture.color.a + 0.02f;
                     UnityEngine.Color currentPanelColor = transform.guiTexture.color;
-                    currentPanelColor.a = f;
+                    currentPanelColor.a += 0.02f;
                     transform.guiTexture.color = currentPanelColor;
             }
         if (!game_menu_touch.inTriggerOn)
             if (!(transform.guiTexture.color.a <= 0))
             {
-                    float f2 = transform.guiTexture.color.a - 0.02f;
                     UnityEngine.Color currentPanelColor2 = transform.guiTexture.color;
-                    currentPanelColor2.a = f2;
+                    currentPanelColor2.a -= 0.02f;
                     transform.guiTexture.color = currentPanelColor2;
             }
         // Starts a coroutine every frame once alpha reaches 0.48. The timeOn guard in WTimeNow
         // lets only one of them play at a time.
         if (game_menu_touch.inTriggerOn)
-            if (!(transform.guiTexture.color.a < (0.48f)))
+            if (!(transform.guiTexture.color.a < 0.48f))
                 StartCoroutine_Auto(WTimeNow());
     }
     
-    public virtual System.Collections.IEnumerator WTimeNow()
+    public virtual IEnumerator WTimeNow()
     {
         // inTriggerOn is checked only at the start, so leaving the trigger midway does not stop
         // the 2.9 s sequence. The sequence always ends back on frame 1.
-        if ((!timeOn) && game_menu_touch.inTriggerOn)
+        if (!timeOn && game_menu_touch.inTriggerOn)
         {
             timeOn = true;
-            transform.guiTexture.texture = ((UnityEngine.Texture)(UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/1")));
+            transform.guiTexture.texture = (UnityEngine.Texture)UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/1");
             yield return new UnityEngine.WaitForSeconds(1f);
-            transform.guiTexture.texture = ((UnityEngine.Texture)(UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/2")));
+            transform.guiTexture.texture = (UnityEngine.Texture)UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/2");
             yield return new UnityEngine.WaitForSeconds(0.3f);
-            transform.guiTexture.texture = ((UnityEngine.Texture)(UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/3")));
+            transform.guiTexture.texture = (UnityEngine.Texture)UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/3");
             yield return new UnityEngine.WaitForSeconds(0.3f);
-            transform.guiTexture.texture = ((UnityEngine.Texture)(UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/4")));
+            transform.guiTexture.texture = (UnityEngine.Texture)UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/4");
             yield return new UnityEngine.WaitForSeconds(0.3f);
-            transform.guiTexture.texture = ((UnityEngine.Texture)(UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/5")));
-            yield return new UnityEngine.WaitForSeconds((float)2f);
-            transform.guiTexture.texture = ((UnityEngine.Texture)(UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/1")));
+            transform.guiTexture.texture = (UnityEngine.Texture)UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/5");
+            yield return new UnityEngine.WaitForSeconds(2f);
+            transform.guiTexture.texture = (UnityEngine.Texture)UnityEngine.Resources.Load("menu/GUI/doubleTapAnim/1");
             timeOn = false;
         }
     }

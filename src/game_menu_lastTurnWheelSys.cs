@@ -11,14 +11,14 @@ public class game_menu_lastTurnWheelSys : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Creates the key as 0 so the GetInt checks below read a defined value.
-        if (!(UnityEngine.PlayerPrefs.HasKey(epName)))
-            UnityEngine.PlayerPrefs.SetInt(epName, (int)(0));
+        if (!UnityEngine.PlayerPrefs.HasKey(epName))
+            UnityEngine.PlayerPrefs.SetInt(epName, 0);
         if (UnityEngine.PlayerPrefs.GetInt(epName) > 0)
             viewed = true;
         audio.volume = 0.4f;
         // The center icon must carry game_menu_centerBonus. SetOn is called on it when the last
         // wheel finishes.
-        centerScript = ((centrIcon.GetComponent("game_menu_centerBonus") as game_menu_centerBonus));
+        centerScript = centrIcon.GetComponent("game_menu_centerBonus") as game_menu_centerBonus;
     }
     
     public virtual void Update()
@@ -27,9 +27,9 @@ public class game_menu_lastTurnWheelSys : UnityEngine.MonoBehaviour
             viewed = true;
         // Menu touch input is blocked and the looping sound plays only while the animation is
         // pending. Once it is viewed, touch is released again.
-        if (isComplite && !(viewed))
+        if (isComplite && !viewed)
         {
-            if (!(audio.isPlaying))
+            if (!audio.isPlaying)
                 audio.Play();
             game_menu_touch.stopTouch = true;
         }
@@ -38,23 +38,23 @@ public class game_menu_lastTurnWheelSys : UnityEngine.MonoBehaviour
             audio.Stop();
             game_menu_touch.stopTouch = false;
         }
-        if (!(viewed))
+        if (!viewed)
         {
             // Each wheel turns at 50 degrees per second toward 30 and starts only after the
             // previous one finishes. Wheel 2 counts down, so its w2rX has to start above 30.
-            if ((!(w1rX >= 30f)) && isComplite)
+            if (!(w1rX >= 30f) && isComplite)
                 w1rX += 50f * UnityEngine.Time.deltaTime;
-            if ((!(w1rX <= 30f)) && isComplite)
+            if (!(w1rX <= 30f) && isComplite)
                 wheel1Complit = true;
-            if ((!(w2rX <= (30f))) && (isComplite) && wheel1Complit)
+            if (!(w2rX <= 30f) && isComplite && wheel1Complit)
                 w2rX -= 50f * UnityEngine.Time.deltaTime;
-            if ((!(w2rX >= 30f)) && (isComplite) && wheel1Complit)
+            if (!(w2rX >= 30f) && isComplite && wheel1Complit)
                 wheel2Complit = true;
-            if ((!(w3rX >= (30f))) && (isComplite) && (wheel1Complit) && wheel2Complit)
+            if (!(w3rX >= 30f) && isComplite && wheel1Complit && wheel2Complit)
                 w3rX += 50f * UnityEngine.Time.deltaTime;
             // This is checked every frame until the next frame sees epName > 0. SetOn is therefore
             // called once, and then viewed becomes true.
-            if ((!(w3rX <= 30f)) && (isComplite) && (wheel1Complit) && wheel2Complit)
+            if (!(w3rX <= 30f) && isComplite && wheel1Complit && wheel2Complit)
             {
                 UnityEngine.PlayerPrefs.SetInt(epName, 1);
                 centerScript.SetOn();

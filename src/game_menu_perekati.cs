@@ -20,13 +20,12 @@ public class game_menu_perekati : UnityEngine.MonoBehaviour
     
     public virtual void Update()
     {
-        float f = transform.position.x - speed * UnityEngine.Time.deltaTime;
-        UnityEngine.Vector3 v = transform.position;
-        v.x = f;
-        transform.position = v;
+        UnityEngine.Vector3 position = transform.position;
+        position.x -= speed * UnityEngine.Time.deltaTime;
+        transform.position = position;
         transform.Rotate(UnityEngine.Vector3.up * (speed * 100) * UnityEngine.Time.deltaTime);
         // Destroys itself 15 s after Start so spawned copies do not pile up.
-        if (!((UnityEngine.Time.time - strTime <= 15)))
+        if (!(UnityEngine.Time.time - strTime <= 15))
             UnityEngine.Object.Destroy(gameObject);
     }
     

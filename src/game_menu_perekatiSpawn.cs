@@ -7,23 +7,23 @@ using Boo.Lang;
 /// Spawns a rolling decoration at this transform at random intervals.
 /// </summary>
 [Serializable]
-public class game_menu_perekatiSpawn : UnityEngine.MonoBehaviour
+public class game_menu_perekatiSpawn : MonoBehaviour
 {
     public virtual void Start()
     {
-        spawnTime = UnityEngine.Time.time;
+        spawnTime = Time.time;
         // Range(1, 1) is always 1, so the first spawn comes about 1 s after Start.
-        spawnLimit = UnityEngine.Random.Range(1, 1);
+        spawnLimit = Random.Range(1, 1);
     }
     
     public virtual void Update()
     {
-        if (!((UnityEngine.Time.time - spawnTime <= spawnLimit)))
+        if (!(Time.time - spawnTime <= spawnLimit))
         {
             UnityEngine.Object.Instantiate(spawnObj, transform.position, transform.rotation);
-            spawnTime = UnityEngine.Time.time;
+            spawnTime = Time.time;
             // The int overload excludes its max, so later gaps are 20 to 29 whole seconds.
-            spawnLimit = UnityEngine.Random.Range(20, 30);
+            spawnLimit = Random.Range(20, 30);
         }
     }
     
@@ -31,7 +31,7 @@ public class game_menu_perekatiSpawn : UnityEngine.MonoBehaviour
     {
     }
 
-    public UnityEngine.GameObject spawnObj;
+    public GameObject spawnObj;
     
     public float spawnTime;
     
