@@ -18,12 +18,12 @@ public class game_menu_camera_rott : MonoBehaviour
 	{
 		speed = 0.2f;
 		speed2 = 1f;
-		range = new Vector3(1f, 1f, 1f);
+		range = Vector3.one;
 	}
 
 	public virtual void Start()
 	{
-		position = base.transform.position;
+		position = transform.position;
 		parashootShow = false;
 	}
 
@@ -33,21 +33,20 @@ public class game_menu_camera_rott : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		Vector3 zero = Vector3.zero;
-		zero.y = (float)(-(double)Input.acceleration.y);
-		if (zero.sqrMagnitude > 1f)
+		Vector3 turn = Vector3.zero;
+		turn.y = -Input.acceleration.y;
+		if (turn.sqrMagnitude > 1f)
 		{
-			zero.Normalize();
+			turn.Normalize();
 		}
-		zero *= Time.deltaTime;
-		Vector3 vector = position + Vector3.Scale(SmoothRandom.GetVector3(speed2), range);
-		base.transform.Rotate(zero * speed);
+		turn *= Time.deltaTime;
+		Vector3 wanderPosition = position + Vector3.Scale(SmoothRandom.GetVector3(speed2), range);
+		transform.Rotate(turn * speed);
 		// Yaw is held between 176 and 178 degrees whatever the tilt.
-		float num = Mathf.Clamp(base.transform.eulerAngles.y, 176f, 178f);
-		Vector3 eulerAngles = base.transform.eulerAngles;
-		eulerAngles.y = num;
-		base.transform.eulerAngles = eulerAngles;
-		MonoBehaviour.print(base.transform.eulerAngles.x);
+		Vector3 eulerAngles = transform.eulerAngles;
+		eulerAngles.y = Mathf.Clamp(eulerAngles.y, 176f, 178f);
+		transform.eulerAngles = eulerAngles;
+		print(transform.eulerAngles.x);
 	}
 
 	public virtual void Main()
