@@ -12,9 +12,8 @@ public class game_menu_spark_blik : MonoBehaviour
 	/// Start hides the icon by zeroing its alpha, so the first glint fades it in from nothing.
 	/// </summary>
 	public void Start () {
-		int iniA = 0;
 		Color iniColor = renderer.material.color;
-		iniColor.a = iniA;
+		iniColor.a = 0;
 		renderer.material.color = iniColor;
 
 		spawnTime = Time.time;
@@ -39,9 +38,8 @@ public class game_menu_spark_blik : MonoBehaviour
 		// Alpha rises 0.3 every 0.1 s, so about four steps reach full, then four steps bring it
 		// back to zero.
 		while (renderer.material.color.a < 1) {
-			float upAlpha = renderer.material.color.a + 0.3f;
 			Color upColor = renderer.material.color;
-			upColor.a = upAlpha;
+			upColor.a += 0.3f;
 			renderer.material.color = upColor;
 			yield return new WaitForSeconds (0.1f);
 			i++;
@@ -49,9 +47,8 @@ public class game_menu_spark_blik : MonoBehaviour
 
 		i = 0;
 		while (renderer.material.color.a > 0) {
-			float downAlpha = renderer.material.color.a - 0.3f;
 			Color downColor = renderer.material.color;
-			downColor.a = downAlpha;
+			downColor.a -= 0.3f;
 			renderer.material.color = downColor;
 			yield return new WaitForSeconds (0.1f);
 			i++;

@@ -21,10 +21,10 @@ public class game_menu_storry : MonoBehaviour
 	/// -800, panel 3 until storry2 has.
 	/// </summary>
 	public void Update () {
-		Touch i;
+		Touch touch;
 		if (Input.touchCount > 0) {
-			i = Input.touches [0];
-			if (i.phase == TouchPhase.Began && guiTexture.HitTest(i.position)) {
+			touch = Input.touches [0];
+			if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position)) {
 				if (st1)
 					nextFrame = true;
 				else {
@@ -36,20 +36,17 @@ public class game_menu_storry : MonoBehaviour
 			}
 		}
 
-		float pos;
 		if (nextFrame) {
 			// A panel slides left 800 pixels per second once it is sent on.
-			pos = guiTexture.pixelInset.x - 800*Time.deltaTime;
 			Rect inset = guiTexture.pixelInset;
-			inset.x = pos;
+			inset.x -= 800*Time.deltaTime;
 			guiTexture.pixelInset = inset;
 		}
 		if (fadeFarame) {
 			// The fade is slow, 0.1 alpha per second, so the last panel takes about ten seconds to
 			// vanish.
-			pos = guiTexture.color.a - .1f*Time.deltaTime;
 			Color texAlpha = guiTexture.color;
-			texAlpha.a = pos;
+			texAlpha.a -= .1f*Time.deltaTime;
 			guiTexture.color = texAlpha;
 		}
 		// When this panel is nearly transparent, the whole storry root is destroyed.

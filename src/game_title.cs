@@ -11,20 +11,14 @@ public class game_title : MonoBehaviour
 		Rect inset0 = guiTexture.pixelInset;
 		inset0.x = 0;
 		guiTexture.pixelInset = inset0;
-		int pos;
-		pos = (Screen.height-Screen.width*3/4)/2;
 		Rect inset = guiTexture.pixelInset;
-		inset.y = pos;
+		inset.y = (Screen.height-Screen.width*3/4)/2;
 		guiTexture.pixelInset = inset;
-		int ikon;
-		ikon = Screen.width*3/4;
 		Rect inset2 = guiTexture.pixelInset;
-		inset2.height = ikon;
+		inset2.height = Screen.width*3/4;
 		guiTexture.pixelInset = inset2;
-		int ikon2;
-		ikon2 = Screen.width;
 		Rect inset3 = guiTexture.pixelInset;
-		inset3.width = ikon2;
+		inset3.width = Screen.width;
 		guiTexture.pixelInset = inset3;
 	}
 
