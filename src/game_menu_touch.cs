@@ -112,9 +112,7 @@ public class game_menu_touch : MonoBehaviour
 			{ lastTapTime = Time.realtimeSinceStartup; }
 		}
 
-		Touch t;
 		if (Input.touchCount == 1 && game_menu_settings.slideOn == false && game_menu_settings.moveDown == false && stopTouch != true) {
-			t = Input.touches[0];
 			if (Input.touchCount == 1 ) {
 				if (Input.GetTouch(0).phase == TouchPhase.Moved && touchEnable == true) {
 
