@@ -5,7 +5,7 @@ public class game_title : MonoBehaviour
 {
 	/// <summary>
 	/// The image is scaled to full screen width with a 4:3 height and centred vertically; e.g.
-	/// 800x600 on a 1024x768 screen gives y 84.
+	/// a 1024x600 screen gives a 1024x768 image at y -84.
 	/// </summary>
 	public void Start () {
 		Rect inset0 = guiTexture.pixelInset;
