@@ -3,7 +3,7 @@ using System.Collections;
 
 public class game_level_bonus_key : MonoBehaviour {
 	public static GUIText gText;
-	public static bool ggg;
+	public static bool noKeyFlash;
 
 	public void Start () {
 	gText = GetComponent(typeof(GUIText)) as GUIText;
@@ -13,9 +13,9 @@ public class game_level_bonus_key : MonoBehaviour {
 	public void Update () {
 	gText.text = "" + PlayerPrefs.GetInt("allKey");
 	
-	// ggg is a static request flag set elsewhere, such as by the chest trigger. NotPlayerKey
+	// noKeyFlash is a static request flag set elsewhere, such as by the chest trigger. NotPlayerKey
 	// clears it first, so each request starts one flash.
-	if (ggg) StartCoroutine(NotPlayerKey());
+	if (noKeyFlash) StartCoroutine(NotPlayerKey());
 	}
 	
 	/// <summary>
@@ -23,7 +23,7 @@ public class game_level_bonus_key : MonoBehaviour {
 	/// </summary>
 	public IEnumerator NotPlayerKey()
 	{
-	ggg = false;
+	noKeyFlash = false;
 	gText.font.material.color = Color.red;
 	yield return new WaitForSeconds(0.1f);
 	gText.font.material.color = Color.white;

@@ -80,7 +80,7 @@ public class game_level_chest_trigger : MonoBehaviour {
 	if (!chestOpen)
 	{
 	chestOpen = true;
-	game_level_bonus_key.ggg = true;
+	game_level_bonus_key.noKeyFlash = true;
 	game_menu_sound_system.PlaySound(10);
 	yield return new WaitForSeconds(1);
 	chestOpen = false;

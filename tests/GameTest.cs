@@ -28,7 +28,7 @@ public abstract class GameTest
 		game_menu_sound_system.oldNum = 1;
 		game_gui_camera_move_beck.camBec = false;
 		game_level_start_camera.ShowCamera2 = null;
-		game_level_bonus_key.ggg = false;
+		game_level_bonus_key.noKeyFlash = false;
 	}
 
 	protected readonly System.Collections.Generic.List<string> Reports = new System.Collections.Generic.List<string>();
