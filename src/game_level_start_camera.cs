@@ -85,7 +85,6 @@ public class game_level_start_camera : MonoBehaviour
 	}
 	public void Update()
 	{
-		bool b = true;
 		if(iMove < 100 && !game_level_start_camera.gameEnd && game_level_start_camera.endComics)
 		{
 			// iMove rises 70 per second, so it reaches 100 after about 1.4 s. Only then does the
@@ -96,7 +95,7 @@ public class game_level_start_camera : MonoBehaviour
 		{
 			if(!game_level_start_camera.gameEnd)
 			{
-				// The door stays open during the walk-in. Line 114 closes it when the zoom ends,
+				// The door stays open during the walk-in. It closes again when the zoom ends,
 				// unless a gem is held or this is a bonus level.
 				game_level_door.openDoorOn = true;
 			}
@@ -144,7 +143,7 @@ public class game_level_start_camera : MonoBehaviour
 		}
 		// touchWait turns true only 2 s after the cutscene opens, so an early touch cannot close
 		// it.
-		if(Input.touchCount > 0 && game_level_start_camera.Camera2.active == b && touchWait == b)
+		if(Input.touchCount > 0 && game_level_start_camera.Camera2.active && touchWait)
 		{
 			Close2ndCamera();
 		}
