@@ -5,7 +5,7 @@ using System.Collections;
 public class game_gui_pauseMenu : MonoBehaviour
 {
     public static bool exitMenuOn;
-    public Rect windowRect = (new Rect(0,0,800,480));
+    public Rect windowRect = new Rect(0,0,800,480);
     public Texture menuImg;
     public GUIStyle menuStyle;
     public GUIStyle textStyle;
@@ -36,7 +36,7 @@ public class game_gui_pauseMenu : MonoBehaviour
     float startPosY;
     float startPosYb;
     public string helpVar;
-    private Vector2 scale = new Vector2(1,1);
+    private Vector2 scale = Vector2.one;
     private Vector2 pivotPoint;
     public float wScale;
     public float hScale;
@@ -79,12 +79,10 @@ public class game_gui_pauseMenu : MonoBehaviour
         if( Screen.width >= 800) {
             gMenuPossX = (Screen.width/2)-400;
         }
-        float sW = 0;
-        sW = 0+Screen.width;
-        float sH = 0;
-        sH = 0+Screen.height;
-        wScale = 0 + sW/800;
-        hScale = 0 + sH/480;
+        float sW = Screen.width;
+        float sH = Screen.height;
+        wScale = sW/800;
+        hScale = sH/480;
         scale = new Vector2(wScale, hScale);
 
         slideOn = false;
@@ -150,7 +148,7 @@ public class game_gui_pauseMenu : MonoBehaviour
         StatsPadStyle.normal.background = Resources.Load("GUI/stats_pad_1") as Texture2D;
         // Attaches the component by the asset's name, so the resource name must match a script
         // class name.
-        this.gameObject.AddComponent(Resources.Load("Scripts/game_menu_almaseBase").name);
+        gameObject.AddComponent(Resources.Load("Scripts/game_menu_almaseBase").name);
         load1st = GameObject.Find("LoadingScreen");
         zoomButtonObj = GameObject.Find("b_zoom");
         onSave = false;
@@ -228,7 +226,7 @@ public class game_gui_pauseMenu : MonoBehaviour
         }
     }
     public virtual void OnGUI () {
-        pivotPoint =  new Vector2(0,0);
+        pivotPoint = Vector2.zero;
         // Under 800 px wide, all GUI is scaled from the 800x480 layout. Example: 480x320 gives a
         // scale of (0.6, 0.667). Wider screens are centred through gMenuPossX instead.
         if(Screen.width < 800) GUIUtility.ScaleAroundPivot ( scale, pivotPoint );
@@ -237,7 +235,7 @@ public class game_gui_pauseMenu : MonoBehaviour
             GUI.BeginGroup(new Rect(gMenuPossX,gMenuPossY,800,560));
                 // The pad is drawn 76 px above the group's top, so its upper part is cut off by
                 // the group and only the lower area shows.
-                GUI.Box(new Rect(0,0-76,800,560), new GUIContent("", "canSlide"), menuStyle);
+                GUI.Box(new Rect(0,-76,800,560), new GUIContent("", "canSlide"), menuStyle);
                 GUI.Box(new Rect(52,432,108,37), "", JewelsPadStyle);
                 int tempColl;
                 // Before saving, the panel shows banked gold plus this run's gold; after
@@ -294,8 +292,8 @@ public class game_gui_pauseMenu : MonoBehaviour
                         // thisLevelTime is in whole seconds. Example: 3725 shows as 01:02:05.
                         // Hours wrap at 24.
                         int span = thisLevelTime;
-                        int hours = span / (3600) % 24 ;
-                        int minutes = span / (60) % 60;
+                        int hours = span / 3600 % 24 ;
+                        int minutes = span / 60 % 60;
                         int seconds = span % 60;
                         string elapsedTime = string.Format ("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
                         GUI.Box(new Rect(610,248,130,50), "" + elapsedTime, textStyle);
@@ -440,7 +438,7 @@ public class game_gui_pauseMenu : MonoBehaviour
         // the level has ended, so the results stay visible.
         if (moveDown && !slideOn) {
             if (!(gMenuPossY >= -20) ) {
-                gMenuPossY += (600 * Time.deltaTime);
+                gMenuPossY += 600 * Time.deltaTime;
                 game_menu_sound_system.PlaySound(2);
             }else if (!(gMenuPossY <= -20)) {
                 gMenuPossY = -20;
@@ -448,14 +446,14 @@ public class game_gui_pauseMenu : MonoBehaviour
         }
         else if (!moveDown && !slideOn && !game_level_start_camera.gameEnd) {
             if (!(gMenuPossY <= -431) ) {
-                gMenuPossY -= (600 * Time.deltaTime);
+                gMenuPossY -= 600 * Time.deltaTime;
                 game_menu_sound_system.PlaySound(3);
             }else if (!(gMenuPossY >= -431))
             {
                 // Once hidden, a final ease to -431 runs only after the loading screen has faded
                 // and the comic has finished.
                 if (  !(load1st.guiTexture.color.a >= 0.01f) && game_level_start_camera.endComics) {
-                    gMenuPossY = Mathf.Lerp(gMenuPossY , -431, 5 * (Time.deltaTime));
+                    gMenuPossY = Mathf.Lerp(gMenuPossY , -431, 5 * Time.deltaTime);
                 }
             }
         }
