@@ -92,7 +92,7 @@ public class InAppPurcharse : MonoBehaviour {
 		sWidth = Screen.width;
 		sHeight = Screen.height;
 		scale = new Vector2(sWidth/960, sHeight/640);
-		pivotPoint = new Vector2(0, 0);
+		pivotPoint = Vector2.zero;
 		
 		if (Screen.width < 960 || Screen.height < 640) {
 			sWidth = 960;
