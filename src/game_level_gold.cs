@@ -11,7 +11,7 @@ public class game_level_gold : MonoBehaviour {
 	{
 	game_level_varible.goldColl++;
 	game_menu_sound_system.PlaySound(5);
-	Destroy(this.gameObject);
+	Destroy(gameObject);
 	}
 	}
 }

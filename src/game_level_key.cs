@@ -8,7 +8,7 @@ public class game_level_key : MonoBehaviour {
 	public void Start () {
 	if (PlayerPrefs.GetInt("level" + Application.loadedLevel + "Key") == 1)
 	{
-	Destroy(this.gameObject);
+	Destroy(gameObject);
 	}
 	}
 	
@@ -18,7 +18,7 @@ public class game_level_key : MonoBehaviour {
 	PlayerPrefs.SetInt("allKey", PlayerPrefs.GetInt("allKey") + 1);
 	PlayerPrefs.SetInt("level" + Application.loadedLevel + "Key", 1);
 	game_menu_sound_system.PlaySound(1);
-	Destroy(this.gameObject);
+	Destroy(gameObject);
 	}
 	}
 }
