@@ -8,105 +8,105 @@ using Boo.Lang;
 /// set tAudio before any call.
 /// </summary>
 [Serializable]
-public class game_menu_sound_system : UnityEngine.MonoBehaviour
+public class game_menu_sound_system : MonoBehaviour
 {
     public virtual void Start()
     {
-        audio.volume = (float)0.6;
+        audio.volume = 0.6f;
         // The static source is shared by all callers, so a new sound cuts off the one playing.
-        tAudio = ((UnityEngine.AudioSource)(GetComponent(typeof(UnityEngine.AudioSource))));
-        pressButtonSound = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/buttonPress")));
+        tAudio = (AudioSource)GetComponent(typeof(AudioSource));
+        pressButtonSound = (AudioClip)Resources.Load("Audio/buttonPress");
     }
     
     /// <summary>
     /// Ids 2, 3 and 6 play only when they differ from the last id played, which stops per-frame
     /// callers from retriggering. Any other id always plays, and unknown ids do nothing.
     /// </summary>
-    public static void PlaySound(int num)
+    public static void PlaySound(int soundId)
     {
-        if (num == 1)
+        if (soundId == 1)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/stormwispgo01")));
-            tAudio.volume = (float)0.2;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/stormwispgo01");
+            tAudio.volume = 0.2f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 2 && (oldNum != num))
+        if (soundId == 2 && oldNum != soundId)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/panel_up")));
-            tAudio.volume = (float)1;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/panel_up");
+            tAudio.volume = 1f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 3 && (oldNum != num))
+        if (soundId == 3 && oldNum != soundId)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/panel_up")));
-            tAudio.volume = (float)1;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/panel_up");
+            tAudio.volume = 1f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 4)
+        if (soundId == 4)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/almazePicap")));
-            tAudio.volume = (float)0.3;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/almazePicap");
+            tAudio.volume = 0.3f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 5)
+        if (soundId == 5)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/moneydrop")));
-            tAudio.volume = (float)0.1;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/moneydrop");
+            tAudio.volume = 0.1f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 6 && (oldNum != num))
+        if (soundId == 6 && oldNum != soundId)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/back_jm2")));
-            tAudio.volume = (float)0.1;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/back_jm2");
+            tAudio.volume = 0.1f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 7)
+        if (soundId == 7)
         {
             tAudio.clip = pressButtonSound;
-            tAudio.volume = (float)0.5;
+            tAudio.volume = 0.5f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 8)
+        if (soundId == 8)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/portcullisdoorslide")));
-            tAudio.volume = (float)0.2;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/portcullisdoorslide");
+            tAudio.volume = 0.2f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 9)
+        if (soundId == 9)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/wdchestornateopen")));
-            tAudio.volume = (float)0.2;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/wdchestornateopen");
+            tAudio.volume = 0.2f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 10)
+        if (soundId == 10)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/bigwoodendoorsactivate")));
-            tAudio.volume = (float)0.2;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/bigwoodendoorsactivate");
+            tAudio.volume = 0.2f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 11)
+        if (soundId == 11)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/moneysell")));
-            tAudio.volume = (float)0.2;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/moneysell");
+            tAudio.volume = 0.2f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
-        if (num == 12)
+        if (soundId == 12)
         {
-            tAudio.clip = ((UnityEngine.AudioClip)(UnityEngine.Resources.Load("Audio/wallPushlong")));
-            tAudio.volume = (float)0.2;
+            tAudio.clip = (AudioClip)Resources.Load("Audio/wallPushlong");
+            tAudio.volume = 0.2f;
             tAudio.Play();
-            oldNum = num;
+            oldNum = soundId;
         }
     }
     
@@ -114,9 +114,9 @@ public class game_menu_sound_system : UnityEngine.MonoBehaviour
     {
     }
 
-    public static UnityEngine.AudioSource tAudio;
+    public static AudioSource tAudio;
     
-    public static UnityEngine.AudioClip pressButtonSound;
+    public static AudioClip pressButtonSound;
     
     /// <summary>
     /// Starts at 1 so the first panel sound (2 or 3) always plays.
