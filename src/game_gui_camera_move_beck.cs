@@ -38,14 +38,13 @@ public class game_gui_camera_move_beck : MonoBehaviour
 	public void Update () {
 		if (game_level_start_camera.gameStart == true)
 		{
-			Touch i;
+			Touch touch;
 			if (Input.touchCount > 0) {
-				i = Input.touches [0];
+				touch = Input.touches [0];
 
-				if (guiTexture.HitTest(i.position) && game_gui_pauseMenu.moveDown == false ){
-					float pos = 0.5f;
+				if (guiTexture.HitTest(touch.position) && game_gui_pauseMenu.moveDown == false ){
 					Color texAlpha = guiTexture.color;
-					texAlpha.a = pos;
+					texAlpha.a = 0.5f;
 					guiTexture.color = texAlpha;
 					if ( GameObject.Find ("Main Camera").GetComponent<SmoothFollow>().distance < camPoss + 6 ) {
 						GameObject.Find ("Main Camera").GetComponent<SmoothFollow>().distance = GameObject.Find ("Main Camera").GetComponent<SmoothFollow>().distance + 10 * Time.deltaTime;
@@ -53,9 +52,8 @@ public class game_gui_camera_move_beck : MonoBehaviour
 					}
 				}
 				else {
-					float pos2 = 0.35f;
 					Color texAlpha2 = guiTexture.color;
-					texAlpha2.a = pos2;
+					texAlpha2.a = 0.35f;
 					guiTexture.color = texAlpha2;
 					// Releasing returns distance toward camPoss, and camBec only clears while
 					// still shrinking.
@@ -67,9 +65,8 @@ public class game_gui_camera_move_beck : MonoBehaviour
 			}
 			else {
 
-				float pos3 = 0.35f;
 				Color texAlpha3 = guiTexture.color;
-				texAlpha3.a = pos3;
+				texAlpha3.a = 0.35f;
 				guiTexture.color = texAlpha3;
 				if ( GameObject.Find ("Main Camera").GetComponent<SmoothFollow>().distance > camPoss ) {
 					GameObject.Find ("Main Camera").GetComponent<SmoothFollow>().distance = GameObject.Find ("Main Camera").GetComponent<SmoothFollow>().distance - 10 * Time.deltaTime;

@@ -35,11 +35,9 @@ public class game_level_lift_triger : MonoBehaviour
     public virtual void OnTriggerEnter( Collider coll )
     {
         if (coll.tag == "Player") {
-            GameObject newParent = platform;
-            GameObject player = playerObject;
             // Reparenting makes the player follow the platform's motion; it is undone on exit by
             // parenting back to the scene's side-scroller root.
-            player.transform.parent = newParent.transform;
+            playerObject.transform.parent = platform.transform;
             playerStatuse.pushButtonPoss = true;
             joSet.guiTexture.texture = (Texture) Resources.Load("GUI/button_action_png");
         }
@@ -48,7 +46,7 @@ public class game_level_lift_triger : MonoBehaviour
     public virtual void OnTriggerStay( Collider coll )
     {
         // Starts the lift only once: further presses while liftMoveOn is set are ignored.
-        if (coll.tag == "Player") if ((!platformScript.liftMoveOn && playerStatuse.jumpTouchPad.IsFingerDown())) {
+        if (coll.tag == "Player") if (!platformScript.liftMoveOn && playerStatuse.jumpTouchPad.IsFingerDown()) {
             playerStatuse.pushButtonOn = true;
             platformScript.liftMoveOn = true;
         }
@@ -61,9 +59,7 @@ public class game_level_lift_triger : MonoBehaviour
             playerStatuse.pushButtonPoss = false;
             // Returns the player to playerMain, not to null, so it stays under the side-scroller
             // root.
-            GameObject newParent = playerMain;
-            GameObject player = playerObject;
-            player.transform.parent = newParent.transform;
+            playerObject.transform.parent = playerMain.transform;
         }
     }
     
