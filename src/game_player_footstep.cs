@@ -26,7 +26,7 @@ public class game_player_footstep : MonoBehaviour
 		if(playerStatuse.character.isGrounded && SidescrollControl.canJump && !audio.isPlaying && (playerStatuse.moveTouchPadR.IsFingerDown() || playerStatuse.moveTouchPadL.IsFingerDown()))
 		{
 			aPly = false;
-			audio.clip = walkSounds[(int)UnityEngine.Random.Range(0,walkSounds.Length)];
+			audio.clip = walkSounds[UnityEngine.Random.Range(0,walkSounds.Length)];
 			audio.volume = 0.5f;
 			audio.Play();
 			yield return new WaitForSeconds(audioStepLength);
@@ -36,7 +36,7 @@ public class game_player_footstep : MonoBehaviour
 		else if(playerStatuse.girlModels.animation.IsPlaying("walk"))
 		{
 			aPly = false;
-			audio.clip = walkSounds[(int)UnityEngine.Random.Range(0,walkSounds.Length)];
+			audio.clip = walkSounds[UnityEngine.Random.Range(0,walkSounds.Length)];
 			audio.volume = 0.5f;
 			audio.Play();
 			yield return new WaitForSeconds(audioStepLength);

@@ -9,9 +9,9 @@ public class game_sun_rotation : MonoBehaviour
 	{
 		// Keeps this object's yaw at the player's yaw plus plasPoint degrees, leaving the other
 		// axes as they are.
-		float num = GameObject.Find("Player").transform.localEulerAngles.y + plasPoint;
+		float yaw = GameObject.Find("Player").transform.localEulerAngles.y + plasPoint;
 		Vector3 localEulerAngles = transform.localEulerAngles;
-		localEulerAngles.y = num;
+		localEulerAngles.y = yaw;
 		transform.localEulerAngles = localEulerAngles;
 	}
 }
