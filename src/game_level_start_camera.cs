@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Runs the level opening: the follow distance shrinks from 15 to camPoss while the heroine walks

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Tracks the level's two gems, saved under the keys in almaze1name and almaze2name. almazeColl

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Sets a wall side texture from wType (1 or 2) and wColor (b, g, r, w or y). Any other type or

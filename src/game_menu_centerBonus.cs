@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 
 /// <summary>
 /// Pulsing center icon whose visibility is saved in PlayerPrefs under the key in cname, so a bonus

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 
 /// <summary>
 /// Reward-wheel animation. Three wheels turn to 30 degrees on X one after another. The result is

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 
 [Serializable]
 public class game_menu_level_trg : UnityEngine.MonoBehaviour

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang;
 
 /// <summary>
 /// Rolling decoration. It moves left along X at speed units per second and spins at speed*100

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using Boo.Lang;
 
 /// <summary>
 /// Spawns a rolling decoration at this transform at random intervals.

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Random = UnityEngine.Random;
 using System.Collections;
-using Boo.Lang;
 
 /// <summary>
 /// Pull-down settings and stats panel. The layout is written for an 800x480 reference, and the

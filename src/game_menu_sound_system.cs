@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using Boo.Lang;
 
 /// <summary>
 /// Global menu sound player reached through static PlaySound. It needs one instance whose Start has

@@ -177,14 +177,3 @@ namespace UnityEngine
 	}
 }
 
-// Namespaces that the scripts only name in `using`.
-namespace Boo.Lang { public static class Builtins { } }
-namespace UnityScript.Lang { public static class UnityBuiltins { } }
-namespace Boo.Lang.Runtime
-{
-	// Stand-in for the Boo runtime helper that UnityScript's string concatenation compiles to.
-	public static class RuntimeServices
-	{
-		public static string op_Addition(object a, object b) { return string.Concat(a, b); }
-	}
-}
